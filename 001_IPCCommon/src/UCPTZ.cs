@@ -1,0 +1,330 @@
+using IPCCommon.CoreObj;
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using IPCDriver;
+using IPCEntity;
+using DevComponents.DotNetBar;
+
+namespace IPCCommon
+{
+    public partial class UCPTZ : IPCUC
+    {
+        /// <summary>
+        /// Sets the button images after the designer layout has been built, so these images replace
+        /// the ones the designer assigned.
+        /// </summary>
+        public UCPTZ()
+        {
+            InitializeComponent();
+            // This runs after InitializeComponent, so it overrides the FixedSingle border that the
+            // designer sets.
+            this.BorderStyle = BorderStyle.None;
+            btnB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_B);
+            btnIR.Image = (System.Drawing.Image)Res.GetImage(ImageName.lamp);
+            btnL.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_L);
+            btnLB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_LB);
+            btnLU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_LU);
+            btnOutput.Image = (System.Drawing.Image)Res.GetImage(ImageName.outputOff);
+            btnR.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_R);
+            btnRB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_RB);
+            btnRU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_RU);
+            btnScrollX.Image = (System.Drawing.Image)Res.GetImage(ImageName.scrollX24);
+            btnScrollY.Image = (System.Drawing.Image)Res.GetImage(ImageName.scrollY24);
+            btnU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_U);
+            btnZoomIn.Image = (System.Drawing.Image)Res.GetImage(ImageName.zoomIn);
+            btnZoomOut.Image = (System.Drawing.Image)Res.GetImage(ImageName.zoomOut);
+        }
+
+        private IPC _ipc;
+        /// <summary>
+        /// This may be null. Every handler except the two zoom handlers then returns without
+        /// sending anything. Assigning a different camera does not reset the toggle states held in
+        /// the button Tags.
+        /// </summary>
+        public IPC IPC
+        {
+            get { return _ipc; }
+            set { _ipc = value; }
+        }
+
+        /// <summary>
+        /// The direction buttons work as press-and-hold. MouseDown starts the movement and the
+        /// matching MouseUp sends STOP. The same pattern repeats for all eight directions, with the
+        /// speed arguments always 0.
+        /// </summary>
+        private void btnLU_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT_UP, 0, 0);
+        }
+
+        /// <summary>
+        /// Without this STOP, the camera keeps moving after the button is released.
+        /// </summary>
+        private void btnLU_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnU_MouseDown(object sender, MouseEventArgs e)
+        {
+            if(_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.UP, 0, 0);
+        }
+
+        private void btnU_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnRU_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT_UP, 0, 0);
+        }
+
+        private void btnRU_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnR_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT, 0, 0);
+        }
+
+        private void btnR_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnRB_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT_DOWN, 0, 0);
+        }
+
+        private void btnRB_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnB_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.DOWN, 0, 0);
+        }
+
+        private void btnB_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnLB_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT_DOWN, 0, 0);
+        }
+
+        private void btnLB_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnL_MouseDown(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT, 0, 0);
+        }
+
+        private void btnL_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+        }
+
+        private void btnCenter_Click(object sender, EventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            // The Tag records only what this control last sent: null means inactive, and any
+            // non-null value means active. It is never read back from the camera.
+            if (btnCenter.Tag == null)
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.CENTER, 0, 0);
+                btnCenter.Tag = true;
+            }
+            else
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                btnCenter.Tag = null;
+            }
+        }
+
+        private void btnScrollX_Click(object sender, EventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            // Scanning is shown by the Flat colour table, and the OrangeWithBackground table marks
+            // the idle state. The X and Y toggles keep separate Tags, and both send the same STOP
+            // action.
+            if (btnScrollX.Tag == null)
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.H_SCAN, 0, 0);
+                btnScrollX.Tag = true;
+                btnScrollX.ColorTable = eButtonColor.Flat;
+            }
+            else
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                btnScrollX.Tag = null;
+                btnScrollX.ColorTable = eButtonColor.OrangeWithBackground;
+            }
+        }
+
+        private void btnScrollY_Click(object sender, EventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            if (btnScrollY.Tag == null)
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.V_SCAN, 0, 0);
+                btnScrollY.Tag = true;
+                btnScrollY.ColorTable = eButtonColor.Flat;
+            }
+            else
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                btnScrollY.Tag = null;
+                btnScrollY.ColorTable = eButtonColor.OrangeWithBackground;
+            }
+        }
+
+        private void btnIR_Click(object sender, EventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            // Only null versus non-null matters here. The false stored below counts as the second
+            // state.
+            if (btnIR.Tag == null)//关灯
+            {
+                IPCSDK.PTZOperate(_ipc, PTZActionType.IR_AUTO, 0, 0);
+                // Clicks alternate between IR_AUTO and IR_ON, starting with IR_AUTO.
+                btnIR.Tag = false;
+                btnIR.Image = Properties.Resources.lampOff;
+            }
+            else//自动
+            {
+                
+                btnIR.Tag = null;
+                IPCSDK.PTZOperate(_ipc, PTZActionType.IR_ON, 0, 0);
+                btnIR.Image = Properties.Resources.lamp;
+            }
+        }
+
+        private void btnOutput_Click(object sender, EventArgs e)
+        {
+            if (_ipc == null)
+            {
+                return;
+            }
+            if (btnOutput.Tag == null)
+            {
+                // The Tag and image change only when the call reports SUCCESS. On failure the
+                // button keeps its state, and the next click sends the same command again.
+                if (IPCSDK.OutputControl(_ipc, true) == ErrorCode.SUCCESS)
+                {
+                    // Any non-null object marks the output as on; its value is never read.
+                    btnOutput.Tag = new object();
+                    btnOutput.Image = Res.GetImage(ImageName.outputOn);
+                }
+            }
+            else
+            {
+                if (IPCSDK.OutputControl(_ipc, false) == ErrorCode.SUCCESS)
+                {
+                    btnOutput.Tag = null;
+                    btnOutput.Image = Res.GetImage(ImageName.outputOff);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each click sends one zoom step. There is no hold-and-release pairing and no STOP.
+        /// </summary>
+        private void btnZoomIn_Click(object sender, EventArgs e)
+        {
+            IPCSDK.PTZOperate(_ipc, PTZActionType.ZOOM_IN, 0, 0);
+        }
+
+        private void btnZoomOut_Click(object sender, EventArgs e)
+        {
+            IPCSDK.PTZOperate(_ipc, PTZActionType.ZOOM_OUT, 0, 0);
+        }
+    }
+}
