@@ -1,9 +1,5 @@
 namespace IPCDriver
 {
-	public delegate void ReplayPositionCallback(int progress, int userData1, int userData2);
-    public delegate void RemoteSnapCallback(int result, string picFileName, int userData1, int userData2);
-	public delegate void DeviceSearchResultEventHandle(DataHandleType type, string result);
-	
     /// <summary>
     /// Base driver that every camera vendor overrides. Each method here reports success and does
     /// nothing, so a vendor that skips an override looks as if it worked.

@@ -112,7 +112,7 @@ namespace IPCDriver
             ErrorCode code = (ErrorCode)IPCClient_API_Initialize(fileName, XmlDataType.XML_File);
             // The event callback is registered only after initialisation succeeds. On failure no
             // callback is set and the native code is returned as is.
-            if (code == ErrorCode.E_EQUIPMENT_SUCCESSFUL)
+            if (code == ErrorCode.Succeed)
             {
                 // The user data values are always 0, so the handler cannot tell callers apart by
                 // them.
@@ -336,9 +336,10 @@ namespace IPCDriver
     /// The values are passed to native code as ints and must match what the SDKs expect: 1 means
     /// the argument is a file path, 2 means it is XML text.
     /// </summary>
-    enum XmlDataType
+    public enum XmlDataType
     {
         XML_File = 1,
         XML_Stream = 2,
+        XML_DATA = XML_File,
     }
 }

@@ -44,6 +44,8 @@ namespace IPCDriver
         Business_Same=0x201,///< business have been started
         Business_UnStart=0x202,///< business is unstarted
 		Unknow=0xff,///< Unknow error
+		NoError = Succeed, ERROR_SUCCESS = Succeed, SUCCESS = Succeed,///< 客户端使用的成功别名
+		Unknown = Unknow,
 	};
 
 	public enum E_Event_Code {
@@ -136,11 +138,6 @@ namespace IPCDriver
 		MoveToPrePos  = 20,    //转到预置位	
     };
 		
-	public enum XmlDataType {
-		Null = 0,
-		String = 1,
-		Binary = 2
-	};
 
 #region 参数结构体
 

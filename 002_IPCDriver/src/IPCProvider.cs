@@ -8,5 +8,11 @@ namespace IPCDriver
         None=0,
         HJ=1,
         Brivilio=2,
+        /// <summary>
+        /// 客户端的厂商名：Dahua 即 HJ（company 1、2），Uniview 即 Brivilio（company 3）。Onvif 没有驱动。
+        /// </summary>
+        Dahua=HJ,
+        Uniview=Brivilio,
+        Onvif=3,
     }
 }

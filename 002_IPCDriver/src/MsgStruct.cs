@@ -115,13 +115,6 @@ namespace IPCDriver
             [MarshalAs(UnmanagedType.U2)]UInt16 nResult,
             IntPtr pUser);
 
-    public enum XmlDataType
-    {
-        Struct,
-        XML_File,
-        XML_Stream,
-    };
-
     /// <summary>
     /// Pack = 1 keeps the four 32-bit fields right after 768 bytes of path and name text.
     /// </summary>

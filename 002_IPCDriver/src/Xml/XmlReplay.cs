@@ -75,6 +75,13 @@ namespace IPCDriver.Xml
     [Serializable, XmlRoot("config")]
     public class XmlReplay : XmlParam
     {
+        private string _deviceid;
+        public string deviceid
+        {
+            get { return _deviceid; }
+            set { _deviceid = value; }
+        }
+
         /// <summary>
         /// 文件名
         /// </summary>
@@ -141,6 +148,13 @@ namespace IPCDriver.Xml
         {
             get { return _deviceid; }
             set { _deviceid = value; }
+        }
+
+        private CloseRealVideo _close = new CloseRealVideo();
+        public CloseRealVideo close
+        {
+            get { return _close; }
+            set { _close = value; }
         }
     }
 

@@ -245,7 +245,7 @@ namespace IPCDriver.brivilio
                         string ret = oXml.GetXmlText();
                         if (ret != "" && ret != null)
                         {
-                            progressCallback(ret, XmlDataType.XML_Stream, 0, IntPtr.Zero);
+                            progressCallback(ret, XmlDataType.XML_Stream, 0, 0);
                         }
                     }
                 }

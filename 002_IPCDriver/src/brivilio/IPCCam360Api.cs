@@ -82,7 +82,7 @@ namespace IPCDriver.brivilio
             {
                 // A device already logged in, or in the middle of the account check, is not logged
                 // in again, so repeated calls are harmless.
-                if (oRealVideo.CureConnectStatus == RealVideo.ConnetcStatus.NET_EVENT_LOGIN_SUCCESS ||
+                if (oRealVideo.CureConnectStatus == RealVideo.ConnetcStatus.NET_EVENT_CONNECTED ||
                     oRealVideo.CureConnectStatus == RealVideo.ConnetcStatus.NET_EVENT_CHECK_ACCOUNT)
                 {
                     return 0;

@@ -289,7 +289,7 @@ namespace IPCDriver.brivilio
         public int PtzControlDevice(XmlControlDevice headXml, string bodyXml)
         {
 
-            XmlPTZ ptz = StaticRes.DeserializeFromText<XmlPTZ>(bodyXml);
+            Xml.XmlPTZ ptz = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
             if (ptz == null)
             {
                 return -1;
@@ -331,7 +331,7 @@ namespace IPCDriver.brivilio
                         stru.param = 14;
                         stru.value = 1;
                         byte[] bufferSend = Utils.StructToBytes(stru);
-                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_PARAM_CAMERA_CTRL, bufferSend, bufferSend.Length);
+                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_CAMERA_PARAMS, bufferSend, bufferSend.Length);
                         // Light actions return here, so no PTZ command follows them.
                         return 0;
                     }
@@ -341,7 +341,7 @@ namespace IPCDriver.brivilio
                         stru.param = 14;
                         stru.value = 0;
                         byte[] bufferSend = Utils.StructToBytes(stru);
-                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_PARAM_CAMERA_CTRL, bufferSend, bufferSend.Length);
+                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_CAMERA_PARAMS, bufferSend, bufferSend.Length);
                         return 0;
                     }
                 case PTZActionType.LightAuto:
@@ -350,7 +350,7 @@ namespace IPCDriver.brivilio
                         stru.param = 14;
                         stru.value = 1;
                         byte[] bufferSend = Utils.StructToBytes(stru);
-                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_PARAM_CAMERA_CTRL, bufferSend, bufferSend.Length);
+                        Cam360SDK.device_net_work_set_param(this.userid, (int)DeviceParam.SET_CAMERA_PARAMS, bufferSend, bufferSend.Length);
                         break;
                     }
                 case PTZActionType.ScrollY:
@@ -361,8 +361,8 @@ namespace IPCDriver.brivilio
                     break;
                 case PTZActionType.PreSet:
                     {
-                        XmlPTZ xmlPTZPreset = new XmlPTZ();
-                        xmlPTZPreset = StaticRes.DeserializeFromText<XmlPTZ>(bodyXml);
+                        Xml.XmlPTZ xmlPTZPreset = new Xml.XmlPTZ();
+                        xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
                         // The preset code is SpeedX + 30 rounded down to an even number. For
                         // example, SpeedX 3 gives 33, which is sent as 32, and SpeedX 4 gives 34.
                         if (((xmlPTZPreset.SpeedX + 30) % 2) == 0)
@@ -377,8 +377,8 @@ namespace IPCDriver.brivilio
                     break;
                 case PTZActionType.MoveToPrePos:
                     {
-                        XmlPTZ xmlPTZPreset = new XmlPTZ();
-                        xmlPTZPreset = StaticRes.DeserializeFromText<XmlPTZ>(bodyXml);
+                        Xml.XmlPTZ xmlPTZPreset = new Xml.XmlPTZ();
+                        xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
                         if (((xmlPTZPreset.SpeedX + 30) % 2) == 0)//若预设位为奇数，则停止预设否则直接调用预置点
                         {
                             nPTZCmd = xmlPTZPreset.SpeedX + 30 + 1;
@@ -612,7 +612,7 @@ namespace IPCDriver.brivilio
                         if (eDeviceControlType == DeviceControlType.E_DeviceControl_Code_Set_Parameter)
                         {
                             nCmdSend = (int)DeviceParam.SET_PARAM_PTZ;
-                            XmlPTZ oXmlPtz = StaticRes.DeserializeFromText<XmlPTZ>(bodyXml);
+                            XmlDevCfg.XmlPTZ oXmlPtz = StaticRes.DeserializeFromText<XmlDevCfg.XmlPTZ>(bodyXml);
 
                             CamaraDefine.STRU_PTZ_PARAMS sPTZ_PARAMS = new CamaraDefine.STRU_PTZ_PARAMS();
                             sPTZ_PARAMS.led_mode = oXmlPtz.led;
@@ -843,7 +843,7 @@ namespace IPCDriver.brivilio
                         {
                             // The encoder subtype only sends image flip, as camera control
                             // parameter 5. An unparsable body returns without sending anything.
-                            nCmdSend = (int)DeviceParam.SET_PARAM_CAMERA_CTRL;
+                            nCmdSend = (int)DeviceParam.SET_CAMERA_PARAMS;
                             STRU_CAMERA_CONTROL stru = new STRU_CAMERA_CONTROL();
                             XmlChannel xml = new XmlChannel();
                             xml = StaticRes.DeserializeFromText<XmlChannel>(bodyXml);
@@ -899,7 +899,7 @@ namespace IPCDriver.brivilio
                         {
                             if (nCmdSend > 0)
                             {
-                                Cam360SDK.device_net_work_set_param(userid, (int)(DeviceParam.SET_PARAM_REBOOT), null, 0);
+                                Cam360SDK.device_net_work_set_param(userid, (int)(DeviceParam.REBOOT_EDV), null, 0);
                             }
                         }
                         break;
@@ -907,7 +907,7 @@ namespace IPCDriver.brivilio
                         {
                             if (nCmdSend > 0)
                             {
-                                Cam360SDK.device_net_work_set_param(userid, (int)(DeviceParam.SET_PARAM_RESET), null, 0);
+                                Cam360SDK.device_net_work_set_param(userid, (int)(DeviceParam.RESTORE_FACTORY), null, 0);
                             }
                             break;
                         }
@@ -980,7 +980,7 @@ namespace IPCDriver.brivilio
             oXmlEventHead.EventCode = (int)EventCode;
 
             // This is a synchronous call, so the host handler runs on the SDK callback thread.
-            FireIPCEventCallbackHandler(oXmlEventHead.GetXmlText(), (int)TagGroup.元素标签, null, (int)TagType.IMP_XML, 0, 0);
+            FireIPCEventCallbackHandler(oXmlEventHead.GetXmlText(), (int)XmlDataType.XML_Stream, null, (int)XmlDataType.XML_Stream, 0, 0);
         }
         //视频回调
         public void DoAVDataCallBack(IntPtr buffer, UInt32 bufferSize, IntPtr userData)
@@ -1004,16 +1004,16 @@ namespace IPCDriver.brivilio
                 switch (eAlarmType)
                 {
                     case AlarmType.NET_EVENT_ALARM_MOTION_START:
-                        nAlarmEvent = (int)E_Event_Code.DEVICE_MOTION_DETECTION_START;
+                        nAlarmEvent = (int)E_Event_Code.Alarm_Device_Motion_Start;
                         break;
                     case AlarmType.NET_EVENT_ALARM_MOTION_END:
-                        nAlarmEvent = (int)E_Event_Code.DEVICE_MOTION_DETECTION_END;
+                        nAlarmEvent = (int)E_Event_Code.Alarm_Device_Motion_Stop;
                         break;
                     case AlarmType.NET_EVENT_ALARM_GPIO_START:
-                        nAlarmEvent = (int)E_Event_Code.DEVICE_DI_DETECTION_START;
+                        nAlarmEvent = (int)E_Event_Code.Alarm_Device_IO_Start;
                         break;
                     case AlarmType.NET_EVENT_ALARM_GPIO_END:
-                        nAlarmEvent = (int)E_Event_Code.DEVICE_DI_DETECTION_END;
+                        nAlarmEvent = (int)E_Event_Code.Alarm_Device_IO_Stop;
                         break;
                     default:
                         break;
@@ -1021,7 +1021,7 @@ namespace IPCDriver.brivilio
                 if (nAlarmEvent != 0)
                 {
                     oXmlEventHead.EventCode = nAlarmEvent;
-                    FireIPCEventCallbackHandler(oXmlEventHead.GetXmlText(), (int)TagGroup.元素标签, null, (int)TagType.IMP_XML, 0, 0);
+                    FireIPCEventCallbackHandler(oXmlEventHead.GetXmlText(), (int)XmlDataType.XML_Stream, null, (int)XmlDataType.XML_Stream, 0, 0);
                 }
             }
         }
@@ -1228,7 +1228,7 @@ namespace IPCDriver.brivilio
                         {
                             CamaraDefine.STRU_PTZ_PARAMS oSTRU_PTZ_PARAMS = Utils.MarshalPtrToStruct<CamaraDefine.STRU_PTZ_PARAMS>(pszMessage);
                             eDeviceConfigType = DeviceConfigType.PTZ;
-                            XmlPTZ ptz = new XmlPTZ();
+                            XmlDevCfg.XmlPTZ ptz = new XmlDevCfg.XmlPTZ();
                             ptz.led = oSTRU_PTZ_PARAMS.led_mode;
                             ptz.speed = new PTZConfigSpeed();
                             ptz.speed.manual = oSTRU_PTZ_PARAMS.ptz_patrol_rate;
@@ -1420,7 +1420,7 @@ namespace IPCDriver.brivilio
                 {
                     XmlEventHead oXmlEventHead = new XmlEventHead();
                     oXmlEventHead.deviceid = oXmlLogin.deviceid;
-                    oXmlEventHead.EventCode = (int)E_Event_Code.Device_Status_Changed;
+                    oXmlEventHead.EventCode = (int)E_Event_Code.Config_Get;
                     oXmlEventHead.data = new EventHeadData();
                     oXmlEventHead.data.type = (int)eDeviceConfigType;
                     // This overload raises the event asynchronously, so the SDK callback returns
@@ -1478,7 +1478,7 @@ namespace IPCDriver.brivilio
         {
             {
                 FireIPCEventCallbackHandlerDelegate d = FireIPCEventCallbackHandler;
-                d.BeginInvoke(oXmlEventHead.GetXmlText(), (int)TagGroup.元素标签, XmlBody, (int)TagType.Text, 0, 0, null, null);
+                d.BeginInvoke(oXmlEventHead.GetXmlText(), (int)XmlDataType.XML_Stream, XmlBody, (int)XmlDataType.XML_Stream, 0, 0, null, null);
             }
         }
 

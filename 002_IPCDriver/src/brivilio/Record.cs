@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using IPCDriver.Xml;
 using System.Windows.Forms;
 using System.Xml;
-using IPCDriver.SDK;
 using System.IO;
 using IPCDriver.MP4Write;
 
