@@ -34,7 +34,7 @@ namespace IPCCommon
 
             // The handler is subscribed to a static event and never removed here, so the event
             // keeps this control reachable after Dispose.
-            Events.IPCStatusChanged += new System.EventHandler(Events_IPCStatusChanged);
+            IPCCommon.Events.IPCStatusChanged += new System.EventHandler(Events_IPCStatusChanged);
         }
 
         public ComboTreeIPC(System.ComponentModel.IContainer container)
@@ -42,7 +42,7 @@ namespace IPCCommon
             container.Add(this);
             InitializeComponent();
 
-            Events.IPCStatusChanged += new System.EventHandler(Events_IPCStatusChanged);
+            IPCCommon.Events.IPCStatusChanged += new System.EventHandler(Events_IPCStatusChanged);
         }
 
         protected override void Dispose(bool disposing)

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using IPCDriver;
 using IPCCommon.CoreObj;
 using Raltebex.DBInterface;
-using DBIT;
 
 namespace IPCCommon
 {

@@ -642,7 +642,7 @@ namespace IPCCommon
         {
             // The config type is 0 and the XML body is an empty string, so the reboot carries no
             // parameters.
-            return ControlDevice(ipc, DeviceControlType.Reboot, 0, "");
+            return ControlDevice(ipc, DeviceControlType.E_DeviceControl_Code_Reboot, 0, "");
         }
 
         /// <summary>
@@ -700,7 +700,7 @@ namespace IPCCommon
             IPCDriver.Xml.XmlControlDevice cfg = new XmlControlDevice();
             cfg.deviceid = ipc.Entity.Uid;
             // subtype is never assigned here, so it keeps the XmlControlDevice default.
-            cfg.type = (int)IPCDriver.DeviceControlType.DeviceConfigSet;
+            cfg.type = (int)IPCDriver.DeviceControlType.E_DeviceControl_Code_PTZ;
 
             IPCDriver.Xml.XmlPTZ xmlText = new XmlPTZ();
             xmlText.ActionType = (int)action;
@@ -733,7 +733,7 @@ namespace IPCCommon
 
             IPCDriver.Xml.XmlControlDevice cfg = new XmlControlDevice();
             cfg.deviceid = ipc.Entity.Uid;
-            cfg.type = (int)IPCDriver.DeviceControlType.DeviceOption;
+            cfg.type = (int)IPCDriver.DeviceControlType.E_DeviceControl_Code_Output;
 
             ErrorCode rt = ErrorCode.Unknown;
             if (Utils.GetDeviceType(ipc.GUID) == IPCProvider.Brivilio)

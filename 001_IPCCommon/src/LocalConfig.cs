@@ -3,9 +3,6 @@ using System.IO;
 using System.Xml.Serialization;
 using IPCDriver;
 using IPCCommon.CoreObj;
-using DBInterface;
-using DBInterface.DBObject;
-using DBInterface.SQLite;
 
 
 
@@ -313,6 +310,20 @@ namespace IPCCommon
             get { return _winConfigFile; }
         }
         private string _winConfigFile = "";
+    }
+
+    /// <summary>
+    /// 设备缺省配置文件
+    /// </summary>
+    public class IPCConfigDefaultFiles
+    {
+    }
+
+    /// <summary>
+    /// 最后操作
+    /// </summary>
+    public class LastOperation
+    {
     }
 
 }

@@ -3,7 +3,7 @@ using IPCCommon.CoreObj;
 using IPCDriver.Xml;
 using System.IO;
 using IPCEntity;
-using LocalConfig;
+using static IPCCommon.LocalConfig;
 
 namespace IPCCommon
 {

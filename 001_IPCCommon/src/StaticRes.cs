@@ -13,7 +13,6 @@ using System.Reflection;
 using IPCCommon.CoreObj;
 using IPCCommon.Properties;
 using System.Resources;
-using LocalConfig;
 using IPCDriver.Xml;
 using Microsoft.Office.Interop.Excel;
 using DevComponents.AdvTree;

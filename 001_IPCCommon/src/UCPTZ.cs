@@ -59,7 +59,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT_UP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.LeftUp, 0, 0);
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnU_MouseDown(object sender, MouseEventArgs e)
@@ -80,7 +80,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.UP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Up, 0, 0);
         }
 
         private void btnU_MouseUp(object sender, MouseEventArgs e)
@@ -89,7 +89,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnRU_MouseDown(object sender, MouseEventArgs e)
@@ -98,7 +98,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT_UP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.RightUp, 0, 0);
         }
 
         private void btnRU_MouseUp(object sender, MouseEventArgs e)
@@ -107,7 +107,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnR_MouseDown(object sender, MouseEventArgs e)
@@ -116,7 +116,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Right, 0, 0);
         }
 
         private void btnR_MouseUp(object sender, MouseEventArgs e)
@@ -125,7 +125,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnRB_MouseDown(object sender, MouseEventArgs e)
@@ -134,7 +134,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.RIGHT_DOWN, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.RightDown, 0, 0);
         }
 
         private void btnRB_MouseUp(object sender, MouseEventArgs e)
@@ -143,7 +143,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnB_MouseDown(object sender, MouseEventArgs e)
@@ -152,7 +152,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.DOWN, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Down, 0, 0);
         }
 
         private void btnB_MouseUp(object sender, MouseEventArgs e)
@@ -161,7 +161,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnLB_MouseDown(object sender, MouseEventArgs e)
@@ -170,7 +170,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT_DOWN, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.LeftDown, 0, 0);
         }
 
         private void btnLB_MouseUp(object sender, MouseEventArgs e)
@@ -179,7 +179,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnL_MouseDown(object sender, MouseEventArgs e)
@@ -188,7 +188,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.LEFT, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Left, 0, 0);
         }
 
         private void btnL_MouseUp(object sender, MouseEventArgs e)
@@ -197,7 +197,7 @@ namespace IPCCommon
             {
                 return;
             }
-            IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
         }
 
         private void btnCenter_Click(object sender, EventArgs e)
@@ -210,12 +210,12 @@ namespace IPCCommon
             // non-null value means active. It is never read back from the camera.
             if (btnCenter.Tag == null)
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.CENTER, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.Center, 0, 0);
                 btnCenter.Tag = true;
             }
             else
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
                 btnCenter.Tag = null;
             }
         }
@@ -231,13 +231,13 @@ namespace IPCCommon
             // action.
             if (btnScrollX.Tag == null)
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.H_SCAN, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.ScrollX, 0, 0);
                 btnScrollX.Tag = true;
                 btnScrollX.ColorTable = eButtonColor.Flat;
             }
             else
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
                 btnScrollX.Tag = null;
                 btnScrollX.ColorTable = eButtonColor.OrangeWithBackground;
             }
@@ -251,13 +251,13 @@ namespace IPCCommon
             }
             if (btnScrollY.Tag == null)
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.V_SCAN, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.ScrollY, 0, 0);
                 btnScrollY.Tag = true;
                 btnScrollY.ColorTable = eButtonColor.Flat;
             }
             else
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.STOP, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.Stop, 0, 0);
                 btnScrollY.Tag = null;
                 btnScrollY.ColorTable = eButtonColor.OrangeWithBackground;
             }
@@ -273,7 +273,7 @@ namespace IPCCommon
             // state.
             if (btnIR.Tag == null)//关灯
             {
-                IPCSDK.PTZOperate(_ipc, PTZActionType.IR_AUTO, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.LightAuto, 0, 0);
                 // Clicks alternate between IR_AUTO and IR_ON, starting with IR_AUTO.
                 btnIR.Tag = false;
                 btnIR.Image = Properties.Resources.lampOff;
@@ -282,7 +282,7 @@ namespace IPCCommon
             {
                 
                 btnIR.Tag = null;
-                IPCSDK.PTZOperate(_ipc, PTZActionType.IR_ON, 0, 0);
+                IPCSDK.PTZOperate(_ipc, PTZActionType.LightOn, 0, 0);
                 btnIR.Image = Properties.Resources.lamp;
             }
         }
@@ -319,12 +319,12 @@ namespace IPCCommon
         /// </summary>
         private void btnZoomIn_Click(object sender, EventArgs e)
         {
-            IPCSDK.PTZOperate(_ipc, PTZActionType.ZOOM_IN, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.ZoomIn, 0, 0);
         }
 
         private void btnZoomOut_Click(object sender, EventArgs e)
         {
-            IPCSDK.PTZOperate(_ipc, PTZActionType.ZOOM_OUT, 0, 0);
+            IPCSDK.PTZOperate(_ipc, PTZActionType.ZoomOut, 0, 0);
         }
     }
 }

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using IPCDriver.Xml;
-using LogManage;
 using IPCDriver;
 using IPCDriver.XmlDevCfg;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using IPCCommon.CoreObj;
-using DBInterface;
-using DBInterface.SQLite;
 
 namespace IPCCommon
 {
@@ -393,13 +390,13 @@ namespace IPCCommon
 
             // The handler runs for every IPC event, and the checks inside pick out the
             // general-video replies.
-            Events.IPCCallback += new DVoidIPCCallbackEventHandler(Events_IPCCallback);
+            IPCCommon.Events.IPCCallback += new DVoidIPCCallbackEventHandler(Events_IPCCallback);
         }
 
         private void Events_IPCCallback(IPCDriver.Xml.XmlEventHead head, IPC ipc, string bodyxml, XmlDataType bodyXmlType, int nUserData1, int nUserData2)
         {
-            if (head.EventCode == (int)CmdIPC.CMD_DEVICE_CONTROL &&
-                     head.data.type == (int)DeviceConfigType.CONFIG_GENERAL_VIDEO)
+            if (head.EventCode == (int)E_Event_Code.Config_Get &&
+                     head.data.type == (int)DeviceConfigType.Encoder)
             {
                 // Replies from any camera other than the selected one are dropped, so the panel
                 // never shows another device's values.
@@ -543,14 +540,14 @@ namespace IPCCommon
                 StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, Localization.LangMng.StrDictPublic["msgDeviceNotOnline"], false);
                 return;
             }
-            var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, IPCDriver.DeviceControlType.DEVICE_CONTROL_TYPE_GET_CONFIG, IPCDriver.DeviceConfigType.CONFIG_GENERAL_VIDEO, "");
+            var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, IPCDriver.DeviceControlType.E_DeviceControl_Code_Get_Parameter, IPCDriver.DeviceConfigType.Encoder, "");
             if (ret == 0)
             {
-                StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, string.Format("开始获取设备参数：{0}", IPCDriver.DeviceConfigType.CONFIG_GENERAL_VIDEO.ToString()), true);
+                StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, string.Format("开始获取设备参数：{0}", IPCDriver.DeviceConfigType.Encoder.ToString()), true);
             }
             else
             {
-                StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, string.Format("获取设备参数{1}失败：{0}", ret.ToString(), IPCDriver.DeviceConfigType.CONFIG_GENERAL_VIDEO.ToString()), true);
+                StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, string.Format("获取设备参数{1}失败：{0}", ret.ToString(), IPCDriver.DeviceConfigType.Encoder.ToString()), true);
             }
         }
         #region 设置设备参数
@@ -558,7 +555,7 @@ namespace IPCCommon
         {
             // Returns false without logging when no camera is selected or its Status is 0.
             if (RuntimeRes.SelectedCell == null || RuntimeRes.SelectedCell.IPC == null ||  RuntimeRes.SelectedCell.IPC.Status == 0) return false;
-            var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, DeviceControlType.DEVICE_CONTROL_TYPE_SET_CONFIG, configType, xmlConfig);
+            var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, DeviceControlType.E_DeviceControl_Code_Set_Parameter, configType, xmlConfig);
             // ControlDevice returns 0 on success; any other value is an error code.
             bool bRet = (ret == 0);
             if (bRet)
@@ -577,7 +574,7 @@ namespace IPCCommon
             // cfg stays null until some control has changed, and until then Apply sends nothing.
             if (cfg == null)
                 return;
-            SetDeviceConfig(IPCDriver.DeviceConfigType.CONFIG_GENERAL_VIDEO, cfg.GetXmlText());
+            SetDeviceConfig(IPCDriver.DeviceConfigType.Encoder, cfg.GetXmlText());
 
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Raltebex.DBInterface;
 using IPCCommon;
-using DBIT;
 using IPCMng = IPCCommon.IPCMng;
 using StaticRes = IPCCommon.StaticRes;
 
