@@ -43,8 +43,8 @@ namespace IPCCommon
         private DevComponents.DotNetBar.ButtonX btnApply;
         private DevComponents.DotNetBar.ButtonX btnGet;
         /// <summary>
-        /// Holds the pending change for Apply. It is null until a control first changes, and each
-        /// change handler replaces it with a new XmlChannel that holds only that control's field.
+        /// Holds the pending change for Apply. It is null until a control first changes; Apply fills
+        /// it with every value on the screen.
         /// </summary>
         private XmlChannel cfg;
 
@@ -440,10 +440,6 @@ namespace IPCCommon
             cbImage.SelectedIndex = (i < 0 ? 0 : i);
         }
 
-        /// <summary>
-        /// Like the other change handlers, this starts a fresh cfg, so Apply sends only the field
-        /// that changed last.
-        /// </summary>
         private void sliderBright_ValueChanged(object sender, EventArgs e)
         {
             cfg = new XmlChannel();
@@ -574,6 +570,14 @@ namespace IPCCommon
             // cfg stays null until some control has changed, and until then Apply sends nothing.
             if (cfg == null)
                 return;
+            cfg.resolution = cbResolution.SelectedIndex;
+            cfg.mode = cbMode.SelectedIndex;
+            cfg.flip = cbImage.SelectedIndex;
+            cfg.bright = sliderBright.Value;
+            cfg.contrast = sliderContrast.Value;
+            cfg.hue = sliderHue.Value;
+            cfg.saturation = sliderSaturation.Value;
+            cfg.main_framerate = sliderMainFramerate.Value;
             SetDeviceConfig(IPCDriver.DeviceConfigType.Encoder, cfg.GetXmlText());
 
         }
