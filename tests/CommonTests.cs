@@ -39,7 +39,7 @@ namespace IPCTests
                 var list = Find<ListView>(page, "lvLog");
                 var types = Find<ComboBox>(page, "cbLogType");
                 Assert.Equal("用户", list.Columns[0].Text);
-                Assert.Equal(new[] { "全部", "in", "out", "打开视频" }, types.Items.Cast<object>().Select(i => i.ToString()));
+                Assert.Equal(new[] { "全部", "登录", "退出", "打开实时视频" }, types.Items.Cast<object>().Select(i => i.ToString()));
 
                 Assert.True(LangMng.ChangeLanguage("ENG"));
                 Application.DoEvents();
@@ -53,10 +53,7 @@ namespace IPCTests
         [Fact]
         public void WindowSplitMakesOneCellPerBlockAndFreeGridPosition()
         {
-            // 3x3 with the top-left 2x2 merged: 1 big cell and 5 single cells.
-            TestFiles.Write(@"res\winconfig\6.xml", "<WinConfig><Row>3</Row><Col>3</Col><Blocks><WinBlock><Items>" +
-                "<Point><X>0</X><Y>0</Y></Point><Point><X>1</X><Y>0</Y></Point><Point><X>0</X><Y>1</Y></Point><Point><X>1</X><Y>1</Y></Point>" +
-                "</Items></WinBlock></Blocks></WinConfig>");
+            // The shipped layout 6: 3x3 with the top-left 2x2 merged, 1 big cell and 5 single cells.
             var cfg = new WinConfig.WinConfig().Load(Path.Combine(TestFiles.AppPath, "res", "winconfig", "6.xml"));
             var panel = new UCVideoPanel { Size = new System.Drawing.Size(300, 300) };
             panel.WindowSplit(cfg);
@@ -88,7 +85,7 @@ namespace IPCTests
         [Fact]
         public void LocalConfigSavesAndLoadsBack()
         {
-            string file = Path.Combine(TestFiles.AppPath, "config", "LocalConfig.xml");
+            string file = Path.Combine(TestFiles.AppPath, "config", "Saved.xml");
             LocalConfig.Config.FileName = file;
             LocalConfig.Config.AutoConnectDevice = false;
             LocalConfig.Config.UserInfo.User = "operator";
@@ -156,7 +153,7 @@ namespace IPCTests
                 types.SelectedIndex = 1 + (int)UserLogType.OpenRealVideo;
                 Find<Button>(page, "btnSearch").PerformClick();
                 var item = list.Items.Cast<ListViewItem>().Single();
-                Assert.Equal(new[] { "a", "2026-01-02 09:00:00", "打开视频", "Door" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
+                Assert.Equal(new[] { "a", "2026-01-02 09:00:00", "打开实时视频", "Door" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
 
                 string file = Path.Combine(TestFiles.AppPath, "report.xls");
                 File.Delete(file);

@@ -19,30 +19,41 @@ namespace IPCTests
             File.WriteAllText(path, text);
         }
 
+        /// <summary>
+        /// The program's shipped data files are beside the tests; the tests add a configuration with
+        /// the stand-in's request log on, an English language file and the stand-in cameras.
+        /// </summary>
         static TestFiles()
         {
             Write(@"xml\Initialize\Initialize.xml", "<config><serverlist><server>" +
                 "<host key=\"HJ\" company=\"1\">127.0.0.1</host><host key=\"BV\" company=\"3\">TESTKEY</host>" +
-                "</server></serverlist><record><root>" + Path.Combine(AppPath, "records") + "</root></record></config>");
-            Write(@"res\localization\Localization.xml", "<Langs><CurLang>CHS</CurLang><Items>" +
-                "<LangItem Name=\"CHS\" Desc=\"简体中文 [CHS]\"/><LangItem Name=\"ENG\" Desc=\"English [ENG]\"/></Items></Langs>");
-            Write(@"res\localization\Lang_CHS.xml", Lang("用户", "全部", "打开视频"));
-            Write(@"res\localization\Lang_ENG.xml", Lang("User", "All", "Open video"));
+                "</server></serverlist><record><root>" + Path.Combine(AppPath, "records") + "</root></record>" +
+                "<temp_path>" + Path.Combine(AppPath, "log") + "</temp_path><debug><support>1</support></debug></config>");
+            string chs = File.ReadAllText(Path.Combine(AppPath, "res", "localization", "Lang_CHS.xml"));
+            Write(@"res\localization\Lang_ENG.xml", chs.Replace("\"用户\"", "\"User\"").Replace("\"全部\"", "\"All\"").Replace("\"打开实时视频\"", "\"Open video\""));
+            Camera("HJ01", "admin", "admin");
+            Camera("HJ02", "admin", "secret");
+            Write(@"cameras\HJ01\20260102_0900.rec", new string('x', 40000));
+            File.SetLastWriteTime(Path.Combine(AppPath, "cameras", "HJ01", "20260102_0900.rec"), new DateTime(2026, 1, 2, 9, 0, 0));
             IPCCommon.Localization.LangMng.Load();
         }
 
-        static string Lang(string user, string all, string open)
+        static void Camera(string id, string user, string password)
         {
-            return "<lang><unit Name=\"StrRes\"><str key=\"strSearch\" value=\"S\"/><str key=\"strExport\" value=\"E\"/>" +
-                "<str key=\"msgTimeParamError\" value=\"time\"/><str key=\"strOK\" value=\"OK\"/></unit>" +
-                "<unit Name=\"LogTypeItems\"><str key=\"Login\" value=\"in\"/><str key=\"Logout\" value=\"out\"/>" +
-                "<str key=\"OpenRealVideo\" value=\"" + open + "\"/></unit>" +
-                "<unit Name=\"UCReportWork\"><str key=\"strAll\" value=\"" + all + "\"/><str key=\"colContent\" value=\"c\"/>" +
-                "<str key=\"colDesc\" value=\"d\"/><str key=\"colTime\" value=\"t\"/><str key=\"colUser\" value=\"" + user + "\"/>" +
-                "<str key=\"colDevice\" value=\"dev\"/></unit></lang>";
+            Write(@"cameras\" + id + @"\account", user + "\n" + password + "\n");
         }
 
-        /// <summary>Makes the language files (once) and points the database at a new file.</summary>
+        /// <summary>The stand-in's request log.</summary>
+        public static string Log
+        {
+            get
+            {
+                string file = Path.Combine(AppPath, "log", "IPCClient.sdk.log");
+                return File.Exists(file) ? File.ReadAllText(file) : "";
+            }
+        }
+
+        /// <summary>Points the database at a new file, made from the shipped schema.</summary>
         public static void NewDatabase()
         {
             string file = Path.Combine(AppPath, "db", Guid.NewGuid().ToString("N") + ".db");

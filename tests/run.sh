@@ -11,4 +11,4 @@ rm -f result.xml
 cp "$NUGET"/xunit.runner.console/2.9.3/tools/net48/xunit.* .
 mono xunit.console.exe IPCTests.dll -xml result.xml || true
 [ -s result.xml ] || { echo "0 passed, 1 failed, 0 skipped"; exit 1; }
-awk -F'"' '/<assembly /{for(i=1;i<NF;i++){if($i~/ passed=$/)p+=$(i+1);if($i~/ failed=$/)f+=$(i+1);if($i~/ skipped=$/)s+=$(i+1)}}END{printf "%d passed, %d failed, %d skipped\n",p,f,s; exit (f>0)}' result.xml
+awk -F'"' '/<assembly /{for(i=1;i<NF;i++){if($i~/ passed=$/)p+=$(i+1);if($i~/ failed=$/||$i~/ errors=$/)f+=$(i+1);if($i~/ skipped=$/)s+=$(i+1)}}END{printf "%d passed, %d failed, %d skipped\n",p,f,s; exit (f>0)}' result.xml

@@ -180,6 +180,12 @@ namespace DevComponents.DotNetBar.Metro
         public bool ContainerControlProcessDialogKey { get; set; }
         public bool DragDropSupport { get; set; }
         public int ItemSpacing { get; set; }
+
+        /// <summary>The toolbar is as high as its items need, whatever height the designer gives.</summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, width, Math.Max(height, PreferredSize.Height), specified);
+        }
     }
 }
 

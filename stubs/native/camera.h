@@ -1,10 +1,9 @@
 /* Stand-in camera, shared by the native SDK stand-ins: cameras are folders, frames are BMPs.
- * The camera folder is $IPC_CAMERA_DIR, or "cameras" beside the stand-in library. Each camera is a
+ * The camera folder is $IPC_CAMERA_DIR, or "cameras" in the working folder (the program's). Each camera is a
  * subfolder named by its device id; its file "account" holds the user on the first line and the
  * password on the second; every other file in it is a recording (name, size, modification time). */
 #define _GNU_SOURCE
 #include <dirent.h>
-#include <dlfcn.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -84,17 +83,8 @@ static int xml_int(const char *xml, const char *tag, int def)
 
 static const char *camera_dir(void)
 {
-    static char dir[1024];
     const char *env = getenv("IPC_CAMERA_DIR");
-    if (env && *env) return env;
-    if (!dir[0]) {
-        Dl_info info;
-        strcpy(dir, ".");
-        if (dladdr((void *)camera_dir, &info) && info.dli_fname && strrchr(info.dli_fname, '/'))
-            snprintf(dir, sizeof dir, "%.*s", (int)(strrchr(info.dli_fname, '/') - info.dli_fname), info.dli_fname);
-        strcat(dir, "/cameras");
-    }
-    return dir;
+    return env && *env ? env : "cameras";
 }
 
 static int camera_exists(const char *id)

@@ -4,7 +4,7 @@
  * snapshot draw a BMP frame, local recording appends frames to a file under the record root of the
  * configuration, record search lists the camera's files, replay and download report progress and
  * download copies the file. It draws nothing into a window. With <debug><support>1</support> in the
- * configuration, each request is written to IPCClient.log in <temp_path> (or the working folder). */
+ * configuration, each request is written to IPCClient.sdk.log in <temp_path> (or the working folder). */
 #include "camera.h"
 
 enum { OK = 0, UNINITIALIZED = 1, INVALID = 2, UNLOGIN = 0x101 };
@@ -140,7 +140,7 @@ int IPCClient_API_Initialize(const uint16_t *arg, int type)
     if (xml_get(xml, "debug", v, sizeof v) && xml_int(strstr(xml, "<debug>"), "support", 0)) {
         xml_get(xml, "temp_path", v, sizeof v);
         native_path(v);
-        snprintf(log_file, sizeof log_file, "%s%sIPCClient.log", v, v[0] ? "/" : "");
+        snprintf(log_file, sizeof log_file, "%s%sIPCClient.sdk.log", v, v[0] ? "/" : "");
         make_dirs(log_file);
     }
     if (xml != text) free(xml);

@@ -462,7 +462,7 @@ namespace IPCDriver.brivilio
                     Cam360SDK.x_player_openSound(playId);
                 }
                 // The audio stream is started even when no player instance exists.
-                Cam360SDK.device_net_work_startAudio(playId, 1, bAVDataCallBack, (IntPtr)RecordId);
+                Cam360SDK.device_net_work_startAudio(UserId, 1, bAVDataCallBack, (IntPtr)RecordId);
 
             }
             //关闭
@@ -473,7 +473,7 @@ namespace IPCDriver.brivilio
                     Cam360SDK.x_player_closeSound(playId);
                 }
                 //关闭
-                Cam360SDK.device_net_work_stopAudio(playId);
+                Cam360SDK.device_net_work_stopAudio(UserId);
             }
 
 
