@@ -9,6 +9,10 @@ namespace IPCCommon
         private DevComponents.AdvTree.AdvTree advTreeIPC;
         private DevComponents.AdvTree.NodeConnector nodeConnector1;
         private DevComponents.DotNetBar.ElementStyle elementStyle1;
+        private System.Windows.Forms.Panel pnlSearch;
+        private System.Windows.Forms.TextBox txbKeyword;
+        private DevComponents.DotNetBar.ButtonX btnSearch;
+        private DevComponents.DotNetBar.ButtonX btnRefresh;
 
         /// <summary> 
         /// 清理所有正在使用的资源。
@@ -34,6 +38,11 @@ namespace IPCCommon
             this.advTreeIPC = new DevComponents.AdvTree.AdvTree();
             this.nodeConnector1 = new DevComponents.AdvTree.NodeConnector();
             this.elementStyle1 = new DevComponents.DotNetBar.ElementStyle();
+            this.pnlSearch = new System.Windows.Forms.Panel();
+            this.txbKeyword = new System.Windows.Forms.TextBox();
+            this.btnSearch = new DevComponents.DotNetBar.ButtonX();
+            this.btnRefresh = new DevComponents.DotNetBar.ButtonX();
+            this.pnlSearch.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.advTreeIPC)).BeginInit();
             this.SuspendLayout();
             // 
@@ -73,6 +82,48 @@ namespace IPCCommon
             this.elementStyle1.Name = "elementStyle1";
             this.elementStyle1.TextColor = System.Drawing.SystemColors.ControlText;
             // 
+            // pnlSearch
+            // 
+            this.pnlSearch.Controls.Add(this.txbKeyword);
+            this.pnlSearch.Controls.Add(this.btnSearch);
+            this.pnlSearch.Controls.Add(this.btnRefresh);
+            this.pnlSearch.Dock = System.Windows.Forms.DockStyle.Top;
+            this.pnlSearch.Location = new System.Drawing.Point(0, 0);
+            this.pnlSearch.Name = "pnlSearch";
+            this.pnlSearch.Padding = new System.Windows.Forms.Padding(2);
+            this.pnlSearch.Size = new System.Drawing.Size(234, 28);
+            this.pnlSearch.TabIndex = 1;
+            // 
+            // txbKeyword
+            // 
+            this.txbKeyword.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txbKeyword.Location = new System.Drawing.Point(2, 2);
+            this.txbKeyword.Name = "txbKeyword";
+            this.txbKeyword.Size = new System.Drawing.Size(130, 23);
+            this.txbKeyword.TabIndex = 0;
+            this.txbKeyword.TextChanged += new System.EventHandler(this.txbKeyword_TextChanged);
+            this.txbKeyword.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txbKeyword_KeyPress);
+            // 
+            // btnSearch
+            // 
+            this.btnSearch.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnSearch.Location = new System.Drawing.Point(132, 2);
+            this.btnSearch.Name = "btnSearch";
+            this.btnSearch.Size = new System.Drawing.Size(50, 24);
+            this.btnSearch.TabIndex = 1;
+            this.btnSearch.Text = "查找";
+            this.btnSearch.Click += new System.EventHandler(this.btnSearch_Click);
+            // 
+            // btnRefresh
+            // 
+            this.btnRefresh.Dock = System.Windows.Forms.DockStyle.Right;
+            this.btnRefresh.Location = new System.Drawing.Point(182, 2);
+            this.btnRefresh.Name = "btnRefresh";
+            this.btnRefresh.Size = new System.Drawing.Size(50, 24);
+            this.btnRefresh.TabIndex = 2;
+            this.btnRefresh.Text = "刷新";
+            this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
+            // 
             // UCIPCTree
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
@@ -81,6 +132,7 @@ namespace IPCCommon
             this.AutoScrollMinSize = new System.Drawing.Size(234, 163);
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Controls.Add(this.advTreeIPC);
+            this.Controls.Add(this.pnlSearch);
             this.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.Margin = new System.Windows.Forms.Padding(3, 5, 3, 5);
             this.MinimumSize = new System.Drawing.Size(234, 163);
@@ -88,6 +140,8 @@ namespace IPCCommon
             this.Size = new System.Drawing.Size(234, 274);
             this.Load += new System.EventHandler(this.UCIPCTree_Load);
             ((System.ComponentModel.ISupportInitialize)(this.advTreeIPC)).EndInit();
+            this.pnlSearch.ResumeLayout(false);
+            this.pnlSearch.PerformLayout();
             this.ResumeLayout(false);
 
         }

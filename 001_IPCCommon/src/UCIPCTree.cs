@@ -549,6 +549,7 @@ namespace IPCCommon
         {
             if (_reSearch)
             {
+                Search(txbKeyword.Text);
                 _indexNavigateSearchResult = 0;
                 if (_searchResult.Count > 0)
                 {

@@ -792,10 +792,13 @@ namespace IPCCommon
 
         public void SetTitle(string title, Color clr)
         {
+            lblTitle.Text = title;
+            lblTitle.ForeColor = clr;
         }
 
         public void SetTitleVisible(bool isVisible)
         {
+            lblTitle.Visible = isVisible;
         }
 
         #endregion
