@@ -30,9 +30,9 @@ namespace IPCTests
         public ProgramFixture()
         {
             TestFiles.NewDatabase();
-            TestFiles.Sql("insert into TIPCGroup values (1, -1, 'Floor');" +
-                "insert into TIPC (Uid, Namex, UserName, Pwd, GroupID) values ('HJ01', 'Door', 'admin', 'admin', 1)," +
-                "('HJ02', 'Hall', 'admin', 'admin', -1), ('HJ03', 'Gone', 'admin', 'admin', -1);" +
+            TestFiles.Sql("insert into TIPCGroup values (1, -1, 'Floor'); insert into TIPCGroup values (2, 1, 'Room');" +
+                "insert into TIPC (Uid, Namex, UserName, Pwd, GroupID) values ('HJ01', 'Door', 'admin', 'admin', 2)," +
+                "('HJ02', 'Hall', 'admin', 'admin', -1), ('HJ03', 'Gone', 'admin', 'admin', -1), ('HJ04', 'Lost', 'admin', 'admin', 99);" +
                 "insert into TUser values ('admin', 0);");
             Program.Start();
             IPCCommon.Events.IPCCallback += (head, ipc, body, type, u1, u2) => { Heads.Add(head); Bodies.Add(body); };
@@ -81,14 +81,214 @@ namespace IPCTests
         [Fact]
         public void StartShowsTheCamerasAndConnectsThemAgainstTheStandIn()
         {
-            Assert.True(ProgramFixture.WaitFor(() => _p.Heads.Count(h => h.EventCode != (int)E_Event_Code.Config_Get) >= 3));
+            Assert.True(ProgramFixture.WaitFor(() => _p.Heads.Select(h => h.deviceid).Distinct().Count() >= 4));
             Assert.Equal(IPCStatus.Normal, _p.Camera("HJ01").Status);
             Assert.Equal(IPCStatus.Offline, _p.Camera("HJ02").Status);
             Assert.Contains(_p.Heads, h => h.deviceid == "HJ02" && h.EventCode == (int)E_Event_Code.Device_Password_Invalid);
             Assert.Contains(_p.Heads, h => h.deviceid == "HJ03" && h.EventCode == (int)E_Event_Code.Device_ID_Error);
             var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
-            Assert.Equal("Door", tree.Nodes[0].Nodes[0].Text);
-            Assert.Equal(new[] { "Hall", "Gone" }, tree.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
+            Assert.Equal("Door", tree.Nodes[0].Nodes[0].Nodes[0].Text);
+            Assert.Equal("Door", _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ01"))[0].Text);
+        }
+
+        [Fact]
+        public void TreeNestsGroupsAndMovesACameraOfAMissingGroupToTheRoot()
+        {
+            var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
+            Assert.Equal("我的设备", tree.Nodes[0].Text);
+            Assert.Equal("Room", tree.Nodes[0].Nodes[0].Text);
+            Assert.Equal(new[] { "Hall", "Gone", "Lost" }, tree.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
+            Assert.Equal(-1, DBHelper.GetRecords("IPCEntity", "TIPC", "").Cast<TIPC>().Single(c => c.Uid == "HJ04").GroupID);
+        }
+
+        [Fact]
+        public void StatusIconsFollowConnectAndAlarm()
+        {
+            ProgramFixture.WaitFor(() => _p.Camera("HJ01").Connected);
+            var door = _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ01"))[0];
+            Assert.Same(IPCCommon.Properties.Resources.CameraNomal, door.Image);
+            Assert.Same(IPCCommon.Properties.Resources.CameraOffline, _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ02"))[0].Image);
+            Program.HandleEvent("<config><deviceid>HJ01</deviceid><event>" + (int)E_Event_Code.Alarm_Device_Motion_Start + "</event></config>", null, 2, 0, 0);
+            Assert.Equal(IPCStatus.Alarm, _p.Camera("HJ01").Status);
+            Program.HandleEvent("<config><deviceid>HJ01</deviceid><event>" + (int)E_Event_Code.Device_OffLine + "</event></config>", null, 2, 0, 0);
+            Assert.Same(IPCCommon.Properties.Resources.CameraOffline, door.Image);
+            Program.HandleEvent("<config><deviceid>HJ01</deviceid><event>" + (int)E_Event_Code.Device_Connect_Succeed + "</event></config>", null, 2, 0, 0);
+            Assert.Same(IPCCommon.Properties.Resources.CameraNomal, door.Image);
+        }
+
+        [Fact]
+        public void KeywordSearchStepsThroughTheMatchingCameras()
+        {
+            var tree = _p.Form.IPCTree;
+            _p.Find<TextBox>(tree, "txbKeyword").Text = "o";
+            var search = _p.Find<Button>(tree, "btnSearch");
+            var selected = new List<string>();
+            for (int i = 0; i < 4; i++)
+            {
+                search.PerformClick();
+                selected.Add(tree.SelectedNode.Text);
+            }
+            Assert.Equal(new[] { "Door", "Gone", "Lost", "Door" }, selected);
+        }
+
+        [Fact]
+        public void ACameraDroppedOnACellOrDoubleClickedOpensThere()
+        {
+            ProgramFixture.WaitFor(() => _p.Camera("HJ01").Connected);
+            var panel = _p.Form.VideoPanel;
+            panel.StopAll();
+            var node = _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ01"))[0];
+            var video = _p.Find<Panel>(panel.Cells[0], "pnlVideo");
+            Invoke(video, "OnDragDrop", new DragEventArgs(new DataObject("treeNode", node), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Assert.Same(_p.Camera("HJ01"), panel.Cells[0].IPC);
+            Assert.Equal(PlayerMode.RealVideo, panel.Cells[0].CurMode);
+
+            panel.StopAll();
+            var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
+            node.EnsureVisible();
+            var at = node.Bounds;
+            Invoke(tree, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X + 2, at.Y + 2, 0));
+            Assert.Equal(PlayerMode.RealVideo, panel.GetCellByIPC(_p.Camera("HJ01")).CurMode);
+        }
+
+        /// <summary>Brings the tool page forward, as a user does before pressing its buttons.</summary>
+        static T Show<T>(T tool) where T : Control
+        {
+            ((TabControl)tool.Parent.Parent).SelectedTab = (TabPage)tool.Parent;
+            return tool;
+        }
+
+        UCVideoSetting ShowSettings() { return Show(_p.Form.VideoSetting); }
+
+        bool Said(string message)
+        {
+            return _p.Form.Messages.Items.Cast<object>().Any(m => m.ToString().EndsWith(message));
+        }
+
+        /// <summary>The video panel's right-click menu.</summary>
+        ContextMenuStrip VideoMenu()
+        {
+            return (ContextMenuStrip)typeof(UCVideoPanel).GetField("menuVideo", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(_p.Form.VideoPanel);
+        }
+
+        static void Invoke(Control control, string method, EventArgs e)
+        {
+            control.GetType().GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        [Fact]
+        public void LayoutsMaximiseAndFullScreen()
+        {
+            var panel = _p.Form.VideoPanel;
+            var container = _p.Find<Panel>(panel, "pnlVideoContainer");
+            var menu = (ToolStripMenuItem)VideoMenu().Items["menuiWindows"];
+            menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "9").PerformClick();
+            Assert.Equal(9, container.Controls.Count);
+            var layouts = (DevComponents.DotNetBar.ButtonItem)_p.ToolItem("btnDivWindows");
+            layouts.SubItems.Cast<ToolStripItem>().Single(i => i.Tag.ToString().EndsWith("13.xml")).PerformClick();
+            Assert.Equal(13, container.Controls.Count);
+
+            var cell = panel.Cells[2];
+            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Assert.Same(cell, panel.CellSelected);
+            Assert.Equal(container.ClientSize, cell.Size);
+            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Assert.NotEqual(container.ClientSize, cell.Size);
+
+            _p.ToolItem("btniFullScr").PerformClick();
+            Assert.True(panel.IsFullScr);
+            Assert.IsNotType<FrmMain>(panel.FindForm());
+            panel.FullSrcExit();
+            Assert.False(panel.IsFullScr);
+            Assert.IsType<FrmMain>(panel.FindForm());
+        }
+
+        [Fact]
+        public void CellTitleShowsTheCameraOrTheFailureAndHides()
+        {
+            var cell = OpenDoor();
+            var title = _p.Find<Label>(cell, "lblTitle");
+            Assert.Equal("Door", title.Text);
+            _p.ToolItem("chkbHideTitle").PerformClick();
+            Assert.False(title.Visible);
+            _p.ToolItem("chkbHideTitle").PerformClick();
+            Assert.True(title.Visible);
+
+            _p.ToolItem("btniCloseAll").PerformClick();
+            Assert.False(_p.Camera("HJ01").Playing);
+            _p.Form.VideoPanel.StartRealVideo(_p.Camera("HJ02"));
+            var failed = _p.Find<Label>(_p.Form.VideoPanel.CellSelected, "lblTitle");
+            Assert.Equal("Hall  请求视频失败", failed.Text);
+            Assert.Equal(System.Drawing.Color.Red, failed.ForeColor);
+        }
+
+        [Fact]
+        public void SoundTalkStreamAndZoomReachTheCamera()
+        {
+            var cell = OpenDoor();
+            _p.ToolItem("btniSound").PerformClick();
+            Assert.True(cell.Sounded);
+            Assert.Contains("<sound><enable>1</enable><value>1</value></sound>", TestFiles.Log);
+            _p.ToolItem("btniSound").PerformClick();
+            Assert.False(cell.Sounded);
+
+            _p.ToolItem("btnAudioTalk").PerformClick();
+            Assert.True(_p.Camera("HJ01").Talking);
+            _p.ToolItem("btnAudioTalk").PerformClick();
+            Assert.False(_p.Camera("HJ01").Talking);
+
+            var menu = VideoMenu();
+            menu.Items["menuiSubStream"].PerformClick();
+            Assert.Equal(1, _p.Camera("HJ01").streamModel);
+            Assert.EndsWith("<stream>2</stream><display><window>" + cell.CtrlHandle.ToInt32() + "</window><open>1</open></display></config>",
+                TestFiles.Log.Split('\n').Last(l => l.StartsWith("RequireVideo")));
+            menu.Items["menuiMasterStream"].PerformClick();
+            Assert.Equal(0, _p.Camera("HJ01").streamModel);
+
+            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseEnter", EventArgs.Empty);
+            int at = TestFiles.Log.Length;
+            _p.Find<Button>(cell, "btnZoomin").PerformClick();
+            Assert.Contains("<deviceid>HJ01</deviceid>", TestFiles.Log.Substring(at).Split('\n').Single(l => l.StartsWith("DisplayZoom")));
+            at = TestFiles.Log.Length;
+            _p.Find<Button>(cell, "btnZoomOut").PerformClick();
+            Assert.Contains("DisplayZoom", TestFiles.Log.Substring(at));
+        }
+
+        [Fact]
+        public void TenSnapshotsInARow()
+        {
+            OpenDoor();
+            string folder = Path.Combine(RuntimeRes.CaptureFilesPath.Replace('\\', '/'), "Door");
+            if (Directory.Exists(folder)) Directory.Delete(folder, true);
+            var menu = VideoMenu();
+            menu.Items["menuiSnapMulti"].PerformClick();
+            Assert.True(ProgramFixture.WaitFor(() => menu.Items["menuiSnap"].Enabled, 20000));
+            Assert.InRange(Directory.GetFiles(folder).Length, 9, 10);
+        }
+
+        [Fact]
+        public void FailuresReachTheUserWithTheLanguageFilesMessage()
+        {
+            var panel = _p.Form.VideoPanel;
+            panel.StopAll();
+            panel.WindowSplit(new WinConfig.WinConfig().Load(Path.Combine(TestFiles.AppPath, "res", "winconfig", "64.xml")));
+            panel.SelecteCell(panel.Cells.Last(c => c.IPC == null));
+            ShowSettings();
+            _p.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
+            Assert.True(ProgramFixture.WaitFor(() => Said("请先选择一个视频窗口！")));
+
+            var cell = OpenDoor();
+            IPCMng.GetIPC("HJ01").Status = IPCStatus.Offline;
+            _p.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
+            Assert.True(ProgramFixture.WaitFor(() => Said("设备不在线！")));
+            IPCMng.GetIPC("HJ01").Status = IPCStatus.Normal;
+
+            // The camera refuses talk once it has logged out.
+            IPCSDK.CloseDevice(_p.Camera("HJ01"));
+            _p.ToolItem("btnAudioTalk").PerformClick();
+            Assert.True(ProgramFixture.WaitFor(() => Said("开始对讲失败！")));
+            IPCSDK.OpenDevice(_p.Camera("HJ01"));
+            Assert.True(ProgramFixture.WaitFor(() => _p.Camera("HJ01").Connected));
         }
 
         UCVideoCell OpenDoor()
@@ -149,6 +349,40 @@ namespace IPCTests
         }
 
         [Fact]
+        public void EveryPTZButtonReachesTheCamera()
+        {
+            var ptz = Show(_p.Form.PTZ);
+            ptz.IPC = _p.Camera("HJ01");
+            var mouse = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+            var moves = new[] { "btnU", "btnB", "btnL", "btnR", "btnLU", "btnLB", "btnRU", "btnRB" };
+            var types = new List<string>();
+            foreach (var name in moves)
+            {
+                Invoke(_p.Find<Button>(ptz, name), "OnMouseDown", mouse);
+                types.Add(LastBody());
+                Invoke(_p.Find<Button>(ptz, name), "OnMouseUp", mouse);
+                Assert.StartsWith("<config><type>0</type>", LastBody());
+            }
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, types.Select(t => int.Parse(t.Substring(14, t.IndexOf("</type>") - 14))).OrderBy(t => t));
+            foreach (var click in new[] { "btnCenter", "btnScrollX", "btnScrollY", "btnIR", "btnZoomIn", "btnZoomOut" })
+            {
+                int before = TestFiles.Log.Length;
+                _p.Find<Button>(ptz, click).PerformClick();
+                Assert.Contains("<type>2</type>", TestFiles.Log.Substring(before));
+            }
+            int at = TestFiles.Log.Length;
+            _p.Find<Button>(ptz, "btnOutput").PerformClick();
+            Assert.Contains("<type>1</type>", TestFiles.Log.Substring(at));
+            Assert.Contains("<status>1</status>", TestFiles.Log.Substring(at));
+        }
+
+        static string LastBody()
+        {
+            string line = TestFiles.Log.Split('\n').Last(l => l.StartsWith("ControlDevice.body"));
+            return line.Substring(line.IndexOf("<config>"));
+        }
+
+        [Fact]
         public void PTZButtonMovesWhileHeldAndStopsOnRelease()
         {
             _p.Form.PTZ.IPC = _p.Camera("HJ01");
@@ -165,8 +399,7 @@ namespace IPCTests
         public void VideoSettingsGetThenApplyRoundTrip()
         {
             OpenDoor();
-            var setting = _p.Form.VideoSetting;
-            ((TabControl)setting.Parent.Parent).SelectedTab = (TabPage)setting.Parent;
+            var setting = ShowSettings();
             var bright = _p.Find<TrackBar>(setting, "sliderBright");
             var framerate = _p.Find<TrackBar>(setting, "sliderMainFramerate");
             _p.Find<Button>(setting, "btnGet").PerformClick();

@@ -10,9 +10,9 @@ namespace IPCCommon
         /// </summary>
         public static Bitmap GetImage(ImageName name)
         {
-            if (File.Exists(string.Format(@"res\images\{0}.png", name.ToString())))
+            if (File.Exists(string.Format(Path.Combine("res", "images", "{0}.png"), name.ToString())))
             {
-                return new Bitmap(string.Format(@"res\images\{0}.png", name.ToString()));
+                return new Bitmap(string.Format(Path.Combine("res", "images", "{0}.png"), name.ToString()));
             }
             return null;
         }
@@ -24,9 +24,9 @@ namespace IPCCommon
         public static Bitmap GetImage(ImageName name, string ex)
         {
 
-            if (File.Exists(string.Format(@"res\images\{0}{1}", name.ToString(), ex)))
+            if (File.Exists(string.Format(Path.Combine("res", "images", "{0}{1}"), name.ToString(), ex)))
             {
-                return new Bitmap(string.Format(@"res\images\{0}{1}", name.ToString(), ex));
+                return new Bitmap(string.Format(Path.Combine("res", "images", "{0}{1}"), name.ToString(), ex));
             }
             return null;
 

@@ -37,6 +37,8 @@ namespace IPCClient
             LocalConfig.Config.FileName = configFile;
             LocalConfig.Config.Load();
             LocalConfig.Config.FileName = configFile;
+            // A relative folder for the local files is taken from the program folder.
+            LocalConfig.Config.Paths.LocalFilesPath = Path.Combine(Application.StartupPath, LocalConfig.Config.Paths.LocalFilesPath);
             LangMng.Load();
 
             TUser user = DBHelper.GetRecords(typeof(TUser).Namespace, TUser.TableNameCns, "").Cast<TUser>()
