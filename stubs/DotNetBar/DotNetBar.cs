@@ -69,6 +69,25 @@ namespace DevComponents.DotNetBar
 
     public class ButtonX : Button
     {
+        private string _text = "";
+
+        /// <summary>
+        /// The button draws its text itself, unclipped: Mono's button leaves out a line whose
+        /// fallback-font height is more than the button's text area, as with CJK text at 9 pt.
+        /// </summary>
+        public override string Text
+        {
+            get { return _text; }
+            set { _text = value ?? ""; base.Text = ""; Invalidate(); }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            TextRenderer.DrawText(e.Graphics, _text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoClipping | TextFormatFlags.SingleLine);
+        }
+
         public eButtonColor ColorTable { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public eShortcut Shortcuts { get; set; }
