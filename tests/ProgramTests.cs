@@ -32,7 +32,8 @@ namespace IPCTests
             TestFiles.NewDatabase();
             TestFiles.Sql("insert into TIPCGroup values (1, -1, 'Floor'); insert into TIPCGroup values (2, 1, 'Room');" +
                 "insert into TIPC (Uid, Namex, UserName, Pwd, GroupID) values ('HJ01', 'Door', 'admin', 'admin', 2)," +
-                "('HJ02', 'Hall', 'admin', 'admin', -1), ('HJ03', 'Gone', 'admin', 'admin', -1), ('HJ04', 'Lost', 'admin', 'admin', 99);" +
+                "('HJ02', 'Hall', 'admin', 'admin', -1), ('HJ03', 'Gone', 'admin', 'admin', -1), ('HJ04', 'Lost', 'admin', 'admin', 99)," +
+                "('BV01', 'Back', 'admin', 'admin', 1), ('BV02', 'Yard', 'admin', 'admin', 1);" +
                 "insert into TUser values ('admin', 0);");
             Program.Start();
             IPCCommon.Events.IPCCallback += (head, ipc, body, type, u1, u2) => { Heads.Add(head); Bodies.Add(body); };

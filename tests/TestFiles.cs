@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using IPCCommon;
 using Raltebex.DBInterface;
 
@@ -27,7 +28,8 @@ namespace IPCTests
         {
             Write(@"xml\Initialize\Initialize.xml", "<config><serverlist><server>" +
                 "<host key=\"HJ\" company=\"1\">127.0.0.1</host><host key=\"BV\" company=\"3\">TESTKEY</host>" +
-                "</server></serverlist><record><root>" + Path.Combine(AppPath, "records") + "</root></record>" +
+                "</server></serverlist><record><root>" + Path.Combine(AppPath, "records") + "</root>" +
+                "<package><time>300</time><size>300</size></package><disk><reserved>1000</reserved><overwrite>1</overwrite></disk></record>" +
                 "<temp_path>" + Path.Combine(AppPath, "log") + "</temp_path><debug><support>1</support></debug></config>");
             string chs = File.ReadAllText(Path.Combine(AppPath, "res", "localization", "Lang_CHS.xml"));
             Write(@"res\localization\Lang_ENG.xml", chs.Replace("\"用户\"", "\"User\"").Replace("\"全部\"", "\"All\"").Replace("\"打开实时视频\"", "\"Open video\""));
@@ -35,8 +37,20 @@ namespace IPCTests
             Camera("HJ02", "admin", "secret");
             Write(@"cameras\HJ01\20260102_0900.rec", new string('x', 40000));
             File.SetLastWriteTime(Path.Combine(AppPath, "cameras", "HJ01", "20260102_0900.rec"), new DateTime(2026, 1, 2, 9, 0, 0));
+            Camera("BV01", "admin", "admin");
+            Camera("BV02", "admin", "secret");
+            File.WriteAllBytes(Path.Combine(AppPath, "cameras", "BV01", "20260102_1000.rec"), Enumerable.Range(0, 1 << 20).Select(i => (byte)(i * 7)).ToArray());
+            File.SetLastWriteTime(Path.Combine(AppPath, "cameras", "BV01", "20260102_1000.rec"), new DateTime(2026, 1, 2, 10, 0, 0));
+            Directory.CreateDirectory(Path.Combine(AppPath, "records"));
+            File.Delete(CameraLogFile);
+            Environment.SetEnvironmentVariable("IPC_CAMERA_LOG", CameraLogFile);
             IPCCommon.Localization.LangMng.Load();
         }
+
+        static string CameraLogFile { get { return Path.Combine(AppPath, "log", "camera.log"); } }
+
+        /// <summary>The Brivilio stand-in's log of PTZ, sound, talk and view requests.</summary>
+        public static string CameraLog { get { return File.Exists(CameraLogFile) ? File.ReadAllText(CameraLogFile) : ""; } }
 
         static void Camera(string id, string user, string password)
         {

@@ -4,7 +4,7 @@
  * failure code otherwise; live video and audio, and the playback of a recording, go to the data
  * callbacks as frames (a 32-byte head with type and length, then the data); parameters set are kept
  * per camera and a get answers with the struct of that code; record search reports each recording in
- * the span. */
+ * the span. With $IPC_CAMERA_LOG set, PTZ, sound and talk are written to that file. */
 #include "camera.h"
 
 #pragma pack(push, 1)
@@ -117,15 +117,31 @@ int device_net_work_param_callback(uint32_t h, get_cb getter, set_cb setter, voi
     return in ? 0 : -1;
 }
 
-/* Connects: online when the server key is set, the camera exists and the account matches. */
+struct connect_job { struct instance *in; int code; };
+
+static void *report_connect(void *arg)
+{
+    struct connect_job *job = arg;
+    usleep(50000);
+    if (job->in->on_event) job->in->on_event((uint16_t)job->code, job->in->event_user);
+    free(job);
+    return NULL;
+}
+
+/* Connects: online when the server key is set, the camera exists and the account matches. The
+ * result is reported through the event callback after the call has returned, as over a network. */
 int device_net_work_start(int h)
 {
     struct instance *in = get((uint32_t)h);
     if (!in) return -1;
-    int code = !server_key[0] ? CONNECT_ERROR : !camera_exists(in->login.did) ? INVALID_ID
-             : camera_account_ok(in->login.did, in->login.user, in->login.pwd) ? ONLINE : USER_PWD;
-    in->online = code == ONLINE;
-    if (in->on_event) in->on_event((uint16_t)code, in->event_user);
+    struct connect_job *job = malloc(sizeof *job);
+    job->in = in;
+    job->code = !server_key[0] ? CONNECT_ERROR : !camera_exists(in->login.did) ? INVALID_ID
+              : camera_account_ok(in->login.did, in->login.user, in->login.pwd) ? ONLINE : USER_PWD;
+    in->online = job->code == ONLINE;
+    pthread_t t;
+    pthread_create(&t, NULL, report_connect, job);
+    pthread_detach(t);
     return 0;
 }
 
@@ -193,6 +209,7 @@ int device_net_work_startAudio(uint32_t h, int audioId, av_cb cb, void *user)
     struct instance *in = get(h);
     if (!in || !in->online) return 0;
     in->on_audio = cb; in->audio_user = user; in->audio = 1;
+    camera_log("audio %s 1", in->login.did);
     return 1;
 }
 
@@ -223,6 +240,7 @@ int device_net_work_sendTalkData(uint32_t h, const void *data, uint32_t len)
 {
     struct instance *in = get(h);
     if (!in || !in->talking) return -1;
+    if (in->talk_bytes == 0) camera_log("talk %s", in->login.did);
     in->talk_bytes += len;
     return 0;
 }
@@ -232,6 +250,7 @@ int device_net_work_ptz(uint32_t h, int code)
     struct instance *in = get(h);
     if (!in || !in->online) return -1;
     in->ptz = code;
+    camera_log("ptz %s %d", in->login.did, code);
     return 0;
 }
 
@@ -324,22 +343,25 @@ static time_t to_time(const datetime_t *d)
     return mktime(&tm);
 }
 
-/* Calls the file callback once for each recording modified inside the span, with the count in each. */
-int device_record_file_search(uint32_t h, const search_t *search)
+struct search_job { struct instance *in; time_t start, end; };
+
+/* Reports, after the request has returned as a device's answer does, each recording modified
+ * inside the span through the file callback, with the count in each. */
+static void *search(void *arg)
 {
-    struct instance *in = get(h);
-    if (!in || !in->online) return -1;
-    time_t start = to_time(&search->start), end = to_time(&search->end);
+    struct search_job *job = arg;
+    struct instance *in = job->in;
     char dir[1200], path[1400], names[256][128];
     struct stat st;
     uint32_t dates[256];
     int32_t sizes[256];
     int n = 0;
+    usleep(50000);
     snprintf(dir, sizeof dir, "%s/%s", camera_dir(), in->login.did);
     DIR *dp = opendir(dir);
     struct dirent *e;
     while (dp && n < 256 && (e = readdir(dp)))
-        if (camera_recording(in->login.did, e->d_name, path, sizeof path, &st) && st.st_mtime >= start && st.st_mtime <= end) {
+        if (camera_recording(in->login.did, e->d_name, path, sizeof path, &st) && st.st_mtime >= job->start && st.st_mtime <= job->end) {
             snprintf(names[n], 128, "%s", e->d_name);
             dates[n] = (uint32_t)st.st_mtime;
             sizes[n++] = (int32_t)st.st_size;
@@ -350,6 +372,19 @@ int device_record_file_search(uint32_t h, const search_t *search)
         memcpy(file.name, names[i], 128);
         in->on_file(&file, in->file_user);
     }
+    free(job);
+    return NULL;
+}
+
+int device_record_file_search(uint32_t h, const search_t *span)
+{
+    struct instance *in = get(h);
+    if (!in || !in->online) return -1;
+    struct search_job *job = malloc(sizeof *job);
+    job->in = in; job->start = to_time(&span->start); job->end = to_time(&span->end);
+    pthread_t t;
+    pthread_create(&t, NULL, search, job);
+    pthread_detach(t);
     return 0;
 }
 
@@ -369,6 +404,7 @@ static void *play(void *arg)
     unsigned char *buffer = calloc(1, FRAME_BUFFER), chunk[16384];
     FILE *f = camera_recording(in->login.did, in->playback.name, path, sizeof path, &st) ? fopen(path, "rb") : NULL;
     if (f) fseek(f, in->playback.pos, SEEK_SET);
+    usleep(100000);
     size_t n;
     for (int no = 0; f && in->playing && (n = fread(chunk, 1, sizeof chunk, f)) > 0; no++) {
         if (in->on_record) in->on_record(buffer, frame(buffer, 1, chunk, (int)n, no), in->record_user);

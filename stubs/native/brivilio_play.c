@@ -2,7 +2,7 @@
  * rebuilt, so it draws nothing into the window. Instances keep the last frame handed in (the frames
  * of the stand-in cameras are BMP images): capture writes it to the given file, local recording
  * appends the frames to a file under the given folder from start to stop; talk hands PCM samples to
- * the wave callback until it is stopped. */
+ * the wave callback until it is stopped. With $IPC_CAMERA_LOG set, view changes are written there. */
 #include "camera.h"
 
 #pragma pack(push, 1)
@@ -65,6 +65,7 @@ int x_player_adjustViewArea(uint32_t h, int left, int right, int top, int bottom
 {
     struct player *p = get(h);
     if (p) { p->view[0] = left; p->view[1] = right; p->view[2] = top; p->view[3] = bottom; }
+    if (p) camera_log("view %u %d %d %d %d", h, left, right, top, bottom);
     return p != NULL;
 }
 

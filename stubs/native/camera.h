@@ -5,6 +5,7 @@
 #define _GNU_SOURCE
 #include <dirent.h>
 #include <pthread.h>
+#include <stdarg.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -177,4 +178,18 @@ static void native_path(char *s)
 {
     if (s[0] && s[1] == ':') memmove(s, s + 2, strlen(s + 2) + 1);
     for (; *s; s++) if (*s == '\\') *s = '/';
+}
+
+/* With $IPC_CAMERA_LOG set, a line for each request is appended to that file. */
+static void camera_log(const char *fmt, ...)
+{
+    const char *file = getenv("IPC_CAMERA_LOG");
+    FILE *f = file && *file ? fopen(file, "a") : NULL;
+    if (!f) return;
+    va_list ap;
+    va_start(ap, fmt);
+    vfprintf(f, fmt, ap);
+    va_end(ap);
+    fputc('\n', f);
+    fclose(f);
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using IPCDriver.Xml;
 using IPCDriver.XmlDevCfg;
@@ -589,19 +590,22 @@ namespace IPCDriver.brivilio
                         if (eDeviceControlType == DeviceControlType.E_DeviceControl_Code_Set_Parameter)
                         {
                             nCmdSend = (int)DeviceParam.SET_PARAM_MAIL;
-                            XmlDDNS oXmlDDNS = StaticRes.DeserializeFromText<XmlDDNS>(bodyXml);
+                            XmlEMail oXmlEMail = StaticRes.DeserializeFromText<XmlEMail>(bodyXml);
 
-                            CamaraDefine.STRU_DDNS_PARAMS sDDNS_PARAMS = new CamaraDefine.STRU_DDNS_PARAMS();
-                            sDDNS_PARAMS.ddns_mode = oXmlDDNS.mode;
-                            sDDNS_PARAMS.ddns_status = oXmlDDNS.status;
-                            sDDNS_PARAMS.host = oXmlDDNS.host;
-                            sDDNS_PARAMS.proxy_port = oXmlDDNS.proxy.port;
-                            sDDNS_PARAMS.proxy_svr = oXmlDDNS.proxy.host;
-                            sDDNS_PARAMS.pwd = oXmlDDNS.password;
-                            sDDNS_PARAMS.service = oXmlDDNS.type;
-                            sDDNS_PARAMS.user = oXmlDDNS.user;
+                            CamaraDefine.STRU_MAIL_PARAMS sMAIL_PARAMS = new CamaraDefine.STRU_MAIL_PARAMS();
+                            sMAIL_PARAMS.svr = oXmlEMail.host;
+                            sMAIL_PARAMS.user = oXmlEMail.user;
+                            sMAIL_PARAMS.pwd = oXmlEMail.password;
+                            sMAIL_PARAMS.sender = oXmlEMail.sender;
+                            sMAIL_PARAMS.port = oXmlEMail.port;
+                            sMAIL_PARAMS.ssl = oXmlEMail.ssl;
+                            string[] receivers = oXmlEMail.receiverlist.Select(r => r.address).Concat(new string[4]).ToArray();
+                            sMAIL_PARAMS.receiver1 = receivers[0];
+                            sMAIL_PARAMS.receiver2 = receivers[1];
+                            sMAIL_PARAMS.receiver3 = receivers[2];
+                            sMAIL_PARAMS.receiver4 = receivers[3];
 
-                            buffer = Utils.StructToBytes(sDDNS_PARAMS);
+                            buffer = Utils.StructToBytes(sMAIL_PARAMS);
                         }
                         else
                         {
