@@ -347,6 +347,16 @@ namespace IPCTests
             Thread.Sleep(400);
             Assert.Equal(size, new FileInfo(Directory.GetFiles(folder).Single()).Length);
             Assert.True(size >= 2 * 9270 && size % 9270 == 0);
+            Assert.Equal(64, StaticRes.GetRecordFileFirstFrame(Directory.GetFiles(folder).Single()).Width);
+        }
+
+        [Fact]
+        public void TipBoxOpensAndClosesWithoutEndingTheProgram()
+        {
+            MsgBox.TipBox("tip", true, 300);
+            Assert.True(ProgramFixture.WaitFor(() => Application.OpenForms.OfType<FrmTipBox>().Any()));
+            Assert.True(ProgramFixture.WaitFor(() => !Application.OpenForms.OfType<FrmTipBox>().Any()));
+            Assert.True(_p.Form.Visible);
         }
 
         [Fact]
