@@ -155,6 +155,23 @@ namespace IPCTests
                 var item = list.Items.Cast<ListViewItem>().Single();
                 Assert.Equal(new[] { "a", "2026-01-02 09:00:00", "打开实时视频", "Door" }, item.SubItems.Cast<ListViewItem.ListViewSubItem>().Take(4).Select(s => s.Text));
 
+                // A begin time not before the end time is refused with a warning, and the list stays.
+                Find<DateTimePicker>(page, "dateTimeInputBegin").Value = day.AddDays(1);
+                string warning = null;
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    var box = Application.OpenForms.OfType<FrmBox>().FirstOrDefault();
+                    if (box == null) return;
+                    timer.Stop();
+                    warning = box.Controls.OfType<Label>().Single().Text;
+                    box.Close();
+                };
+                timer.Start();
+                Find<Button>(page, "btnSearch").PerformClick();
+                Assert.Equal("开始时间必须早于结束时间！", warning);
+                Assert.Single(list.Items);
+
                 string file = Path.Combine(TestFiles.AppPath, "report.xls");
                 File.Delete(file);
                 StaticRes.ListViewtoExcel((DevComponents.DotNetBar.Controls.ListViewEx)list, file);
