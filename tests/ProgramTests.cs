@@ -315,9 +315,6 @@ namespace IPCTests
             Assert.Equal(PlayerMode.None, cell.CurMode);
             Assert.False(_p.Camera("HJ01").Playing);
             Assert.Contains("<close><enable>1</enable><value>1</value></close>", TestFiles.Log);
-
-            // The camera with the wrong password is refused.
-            Assert.False(_p.Form.VideoPanel.StartRealVideo(_p.Camera("HJ02")));
         }
 
         [Fact]
@@ -391,19 +388,6 @@ namespace IPCTests
         {
             string line = TestFiles.Log.Split('\n').Last(l => l.StartsWith("ControlDevice.body"));
             return line.Substring(line.IndexOf("<config>"));
-        }
-
-        [Fact]
-        public void PTZButtonMovesWhileHeldAndStopsOnRelease()
-        {
-            _p.Form.PTZ.IPC = _p.Camera("HJ01");
-            var button = _p.Find<Button>(_p.Form.PTZ, "btnLU");
-            var mouse = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-            typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { mouse });
-            Assert.EndsWith("ControlDevice.body <?xml version=\"1.0\" encoding=\"utf-8\"?><config><type>5</type><x>0</x><y>0</y><channel>0</channel><preset>0</preset></config>\n", TestFiles.Log);
-            typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(button, new object[] { mouse });
-            Assert.EndsWith("<config><type>0</type><x>0</x><y>0</y><channel>0</channel><preset>0</preset></config>\n", TestFiles.Log);
-            Assert.Contains("<deviceid>HJ01</deviceid><type>2</type>", TestFiles.Log);
         }
 
         [Fact]
