@@ -84,10 +84,7 @@ namespace IPCTests
             _p.ToolItem("btniRecord").PerformClick();
             Thread.Sleep(700);
             _p.ToolItem("btniRecord").PerformClick();
-            long size = new FileInfo(Directory.GetFiles(folder).Single()).Length;
-            Thread.Sleep(400);
-            Assert.Equal(size, new FileInfo(Directory.GetFiles(folder).Single()).Length);
-            Assert.True(size >= 2 * 9270 && size % 9270 == 0);
+            ProgramFixture.AssertRecordedFromStartToStop(folder);
         }
 
         [Fact]

@@ -25,7 +25,7 @@ namespace IPCTests
 
         static T Find<T>(Control parent, string name) where T : Control
         {
-            return (T)parent.Controls.Find(name, true).Single();
+            return ProgramFixture.Find<T>(parent, name);
         }
 
         [Fact]

@@ -54,9 +54,21 @@ namespace IPCTests
             return condition();
         }
 
-        public T Find<T>(Control parent, string name) where T : Control
+        public static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The one recording in the folder stopped growing at stop and holds whole frames (64x48
+        /// BMPs of 9270 bytes), at least two of them.
+        /// </summary>
+        public static void AssertRecordedFromStartToStop(string folder)
+        {
+            long size = new FileInfo(Directory.GetFiles(folder).Single()).Length;
+            Thread.Sleep(400);
+            Assert.Equal(size, new FileInfo(Directory.GetFiles(folder).Single()).Length);
+            Assert.True(size >= 2 * 9270 && size % 9270 == 0);
         }
 
         public ToolStripItem ToolItem(string name)
@@ -87,7 +99,7 @@ namespace IPCTests
             Assert.Equal(IPCStatus.Offline, _p.Camera("HJ02").Status);
             Assert.Contains(_p.Heads, h => h.deviceid == "HJ02" && h.EventCode == (int)E_Event_Code.Device_Password_Invalid);
             Assert.Contains(_p.Heads, h => h.deviceid == "HJ03" && h.EventCode == (int)E_Event_Code.Device_ID_Error);
-            var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
+            var tree = ProgramFixture.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
             Assert.Equal("Door", tree.Nodes[0].Nodes[0].Nodes[0].Text);
             Assert.Equal("Door", _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ01"))[0].Text);
         }
@@ -95,7 +107,7 @@ namespace IPCTests
         [Fact]
         public void TreeNestsGroupsAndMovesACameraOfAMissingGroupToTheRoot()
         {
-            var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
+            var tree = ProgramFixture.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
             Assert.Equal("我的设备", tree.Nodes[0].Text);
             Assert.Equal("Room", tree.Nodes[0].Nodes[0].Text);
             Assert.Equal(new[] { "Hall", "Gone", "Lost" }, tree.Nodes.Cast<TreeNode>().Skip(1).Select(n => n.Text));
@@ -121,8 +133,8 @@ namespace IPCTests
         public void KeywordSearchStepsThroughTheMatchingCameras()
         {
             var tree = _p.Form.IPCTree;
-            _p.Find<TextBox>(tree, "txbKeyword").Text = "o";
-            var search = _p.Find<Button>(tree, "btnSearch");
+            ProgramFixture.Find<TextBox>(tree, "txbKeyword").Text = "o";
+            var search = ProgramFixture.Find<Button>(tree, "btnSearch");
             var selected = new List<string>();
             for (int i = 0; i < 4; i++)
             {
@@ -139,13 +151,13 @@ namespace IPCTests
             var panel = _p.Form.VideoPanel;
             panel.StopAll();
             var node = _p.Form.IPCTree.GetDeviceNodes(_p.Camera("HJ01"))[0];
-            var video = _p.Find<Panel>(panel.Cells[0], "pnlVideo");
+            var video = ProgramFixture.Find<Panel>(panel.Cells[0], "pnlVideo");
             Invoke(video, "OnDragDrop", new DragEventArgs(new DataObject("treeNode", node), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
             Assert.Same(_p.Camera("HJ01"), panel.Cells[0].IPC);
             Assert.Equal(PlayerMode.RealVideo, panel.Cells[0].CurMode);
 
             panel.StopAll();
-            var tree = _p.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
+            var tree = ProgramFixture.Find<TreeView>(_p.Form.IPCTree, "advTreeIPC");
             node.EnsureVisible();
             var at = node.Bounds;
             Invoke(tree, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, at.X + 2, at.Y + 2, 0));
@@ -181,7 +193,7 @@ namespace IPCTests
         public void LayoutsMaximiseAndFullScreen()
         {
             var panel = _p.Form.VideoPanel;
-            var container = _p.Find<Panel>(panel, "pnlVideoContainer");
+            var container = ProgramFixture.Find<Panel>(panel, "pnlVideoContainer");
             var menu = (ToolStripMenuItem)VideoMenu().Items["menuiWindows"];
             menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "9").PerformClick();
             Assert.Equal(9, container.Controls.Count);
@@ -190,10 +202,10 @@ namespace IPCTests
             Assert.Equal(13, container.Controls.Count);
 
             var cell = panel.Cells[2];
-            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Invoke(ProgramFixture.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
             Assert.Same(cell, panel.CellSelected);
             Assert.Equal(container.ClientSize, cell.Size);
-            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+            Invoke(ProgramFixture.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
             Assert.NotEqual(container.ClientSize, cell.Size);
 
             _p.ToolItem("btniFullScr").PerformClick();
@@ -208,7 +220,7 @@ namespace IPCTests
         public void CellTitleShowsTheCameraOrTheFailureAndHides()
         {
             var cell = OpenDoor();
-            var title = _p.Find<Label>(cell, "lblTitle");
+            var title = ProgramFixture.Find<Label>(cell, "lblTitle");
             Assert.Equal("Door", title.Text);
             _p.ToolItem("chkbHideTitle").PerformClick();
             Assert.False(title.Visible);
@@ -218,7 +230,7 @@ namespace IPCTests
             _p.ToolItem("btniCloseAll").PerformClick();
             Assert.False(_p.Camera("HJ01").Playing);
             _p.Form.VideoPanel.StartRealVideo(_p.Camera("HJ02"));
-            var failed = _p.Find<Label>(_p.Form.VideoPanel.CellSelected, "lblTitle");
+            var failed = ProgramFixture.Find<Label>(_p.Form.VideoPanel.CellSelected, "lblTitle");
             Assert.Equal("Hall  请求视频失败", failed.Text);
             Assert.Equal(System.Drawing.Color.Red, failed.ForeColor);
         }
@@ -246,12 +258,12 @@ namespace IPCTests
             menu.Items["menuiMasterStream"].PerformClick();
             Assert.Equal(0, _p.Camera("HJ01").streamModel);
 
-            Invoke(_p.Find<Panel>(cell, "pnlVideo"), "OnMouseEnter", EventArgs.Empty);
+            Invoke(ProgramFixture.Find<Panel>(cell, "pnlVideo"), "OnMouseEnter", EventArgs.Empty);
             int at = TestFiles.Log.Length;
-            _p.Find<Button>(cell, "btnZoomin").PerformClick();
+            ProgramFixture.Find<Button>(cell, "btnZoomin").PerformClick();
             Assert.Contains("<deviceid>HJ01</deviceid>", TestFiles.Log.Substring(at).Split('\n').Single(l => l.StartsWith("DisplayZoom")));
             at = TestFiles.Log.Length;
-            _p.Find<Button>(cell, "btnZoomOut").PerformClick();
+            ProgramFixture.Find<Button>(cell, "btnZoomOut").PerformClick();
             Assert.Contains("DisplayZoom", TestFiles.Log.Substring(at));
         }
 
@@ -275,12 +287,12 @@ namespace IPCTests
             panel.WindowSplit(new WinConfig.WinConfig().Load(Path.Combine(TestFiles.AppPath, "res", "winconfig", "64.xml")));
             panel.SelecteCell(panel.Cells.Last(c => c.IPC == null));
             ShowSettings();
-            _p.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
+            ProgramFixture.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
             Assert.True(ProgramFixture.WaitFor(() => Said("请先选择一个视频窗口！")));
 
             var cell = OpenDoor();
             IPCMng.GetIPC("HJ01").Status = IPCStatus.Offline;
-            _p.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
+            ProgramFixture.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
             Assert.True(ProgramFixture.WaitFor(() => Said("设备不在线！")));
             IPCMng.GetIPC("HJ01").Status = IPCStatus.Normal;
 
@@ -340,10 +352,7 @@ namespace IPCTests
             Thread.Sleep(500);
             _p.ToolItem("btniRecord").PerformClick();
             Assert.False(cell.Recording);
-            long size = new FileInfo(Directory.GetFiles(folder).Single()).Length;
-            Thread.Sleep(400);
-            Assert.Equal(size, new FileInfo(Directory.GetFiles(folder).Single()).Length);
-            Assert.True(size >= 2 * 9270 && size % 9270 == 0);
+            ProgramFixture.AssertRecordedFromStartToStop(folder);
             Assert.Equal(64, StaticRes.GetRecordFileFirstFrame(Directory.GetFiles(folder).Single()).Width);
         }
 
@@ -366,20 +375,20 @@ namespace IPCTests
             var types = new List<string>();
             foreach (var name in moves)
             {
-                Invoke(_p.Find<Button>(ptz, name), "OnMouseDown", mouse);
+                Invoke(ProgramFixture.Find<Button>(ptz, name), "OnMouseDown", mouse);
                 types.Add(LastBody());
-                Invoke(_p.Find<Button>(ptz, name), "OnMouseUp", mouse);
+                Invoke(ProgramFixture.Find<Button>(ptz, name), "OnMouseUp", mouse);
                 Assert.StartsWith("<config><type>0</type>", LastBody());
             }
             Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, types.Select(t => int.Parse(t.Substring(14, t.IndexOf("</type>") - 14))).OrderBy(t => t));
             foreach (var click in new[] { "btnCenter", "btnScrollX", "btnScrollY", "btnIR", "btnZoomIn", "btnZoomOut" })
             {
                 int before = TestFiles.Log.Length;
-                _p.Find<Button>(ptz, click).PerformClick();
+                ProgramFixture.Find<Button>(ptz, click).PerformClick();
                 Assert.Contains("<type>2</type>", TestFiles.Log.Substring(before));
             }
             int at = TestFiles.Log.Length;
-            _p.Find<Button>(ptz, "btnOutput").PerformClick();
+            ProgramFixture.Find<Button>(ptz, "btnOutput").PerformClick();
             Assert.Contains("<type>1</type>", TestFiles.Log.Substring(at));
             Assert.Contains("<status>1</status>", TestFiles.Log.Substring(at));
         }
@@ -395,17 +404,17 @@ namespace IPCTests
         {
             OpenDoor();
             var setting = ShowSettings();
-            var bright = _p.Find<TrackBar>(setting, "sliderBright");
-            var framerate = _p.Find<TrackBar>(setting, "sliderMainFramerate");
-            _p.Find<Button>(setting, "btnGet").PerformClick();
+            var bright = ProgramFixture.Find<TrackBar>(setting, "sliderBright");
+            var framerate = ProgramFixture.Find<TrackBar>(setting, "sliderMainFramerate");
+            ProgramFixture.Find<Button>(setting, "btnGet").PerformClick();
             Assert.True(ProgramFixture.WaitFor(() => bright.Value == 50));
             Assert.Equal(25, framerate.Value);
 
             bright.Value = 70;
-            _p.Find<Button>(setting, "btnApply").PerformClick();
+            ProgramFixture.Find<Button>(setting, "btnApply").PerformClick();
             Assert.Contains("<bright>70</bright><contrast>50</contrast><hue>50</hue><saturation>50</saturation><main_framerate>25</main_framerate>", TestFiles.Log);
             bright.Value = 10;
-            _p.Find<Button>(setting, "btnGet").PerformClick();
+            ProgramFixture.Find<Button>(setting, "btnGet").PerformClick();
             Assert.True(ProgramFixture.WaitFor(() => bright.Value == 70));
         }
 
