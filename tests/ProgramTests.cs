@@ -208,12 +208,14 @@ namespace IPCTests
             Invoke(ProgramFixture.Find<Panel>(cell, "pnlVideo"), "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
             Assert.NotEqual(container.ClientSize, cell.Size);
 
+            var bounds = panel.Bounds;
             _p.ToolItem("btniFullScr").PerformClick();
             Assert.True(panel.IsFullScr);
             Assert.IsNotType<FrmMain>(panel.FindForm());
             panel.FullSrcExit();
             Assert.False(panel.IsFullScr);
             Assert.IsType<FrmMain>(panel.FindForm());
+            Assert.Equal(bounds, panel.Bounds);
         }
 
         [Fact]

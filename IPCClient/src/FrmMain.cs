@@ -42,7 +42,10 @@ namespace IPCClient
             Load += (s, e) => split.SplitterDistance = 250;
             split.Panel1.Controls.Add(IPCTree);
             split.Panel1.Controls.Add(_tools);
-            split.Panel2.Controls.Add(VideoPanel);
+            // 视频窗口单独放在一个容器里，退出全屏时重新加入后仍在原位，不压到消息列表下面。
+            var videoArea = new Panel { Dock = DockStyle.Fill };
+            videoArea.Controls.Add(VideoPanel);
+            split.Panel2.Controls.Add(videoArea);
             split.Panel2.Controls.Add(Messages);
             var pageVideo = new TabPage("实时视频");
             pageVideo.Controls.Add(split);
