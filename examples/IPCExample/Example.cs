@@ -11,9 +11,9 @@ using IPCDriver;
 using IPCDriver.Xml;
 
 /// <summary>
-/// Makes, once each, the library calls that no screen of the program makes, against the first
-/// camera that comes online, and prints what comes back. Run from the program folder after the
-/// program's start (database, cameras, configuration).
+/// Makes, once each, the library calls that no screen of the program makes, against the camera
+/// whose device id is the first argument, else the first that comes online, and prints what comes
+/// back. Run from the program folder after the program's start (database, cameras, configuration).
 /// </summary>
 static class Example
 {
@@ -28,8 +28,9 @@ static class Example
     }
 
     [STAThread]
-    static void Main()
+    static void Main(string[] args)
     {
+        string deviceId = args.Length > 0 ? args[0] : null;
         IPCClient.Program.Start();
         string reply = null;
         IPCSDK.IPCEvent += (head, ht, body, bt, u1, u2) => _form.BeginInvoke((MethodInvoker)(() =>
@@ -49,7 +50,7 @@ static class Example
         {
             IPCMng.IPCs.ForEach(i => IPCSDK.OpenDevice(i));
             IPC ipc = null;
-            WaitFor(() => (ipc = IPCMng.IPCs.FirstOrDefault(i => i.Connected)) != null);
+            WaitFor(() => (ipc = IPCMng.IPCs.FirstOrDefault(i => i.Connected && (deviceId == null || i.GUID == deviceId))) != null);
             Print("camera", ipc == null ? "none online" : ipc.GUID);
             if (ipc == null) { _form.Close(); return; }
 
@@ -71,6 +72,7 @@ static class Example
                 WaitFor(() => progress >= 100, 10000);
                 Print("download progress", progress);
                 Print("RecordDownloadControl (stop)", IPCSDK.RecordDownloadControl(ipc, false));
+                IPCCommon.StaticRes.FocusFile(target);
 
                 int replay = 0;
                 IPCSDK.ReplayCallbackEvent += (h, t, u1, u2) => replay++;
@@ -86,7 +88,7 @@ static class Example
             reply = null;
             Print("ControlDevice (get encoder)", IPCSDK.ControlDevice(ipc, DeviceControlType.E_DeviceControl_Code_Get_Parameter, DeviceConfigType.Encoder, ""));
             WaitFor(() => reply != null);
-            Print("encoder", reply);
+            Print("encoder", reply ?? "no answer");
             Print("IPCReboot", IPCSDK.IPCReboot(ipc));
 
             Print("ChangeLanguage", LangMng.ChangeLanguage(LangMng.LangInfo.CurLang));
@@ -96,7 +98,7 @@ static class Example
 
             combo.BuildTree();
             combo.IPCSelected = ipc;
-            Print("ComboTreeIPC selected", combo.IPCSelected.Name);
+            Print("ComboTreeIPC selected", combo.IPCSelected == null ? "nothing" : combo.IPCSelected.Name);
             bar.Percent = 50;
             Print("ProgressBarEx", bar.Value);
 
