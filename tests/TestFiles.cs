@@ -41,7 +41,8 @@ namespace IPCTests
             Camera("BV02", "admin", "secret");
             File.WriteAllBytes(Path.Combine(AppPath, "cameras", "BV01", "20260102_1000.rec"), Enumerable.Range(0, 1 << 20).Select(i => (byte)(i * 7)).ToArray());
             File.SetLastWriteTime(Path.Combine(AppPath, "cameras", "BV01", "20260102_1000.rec"), new DateTime(2026, 1, 2, 10, 0, 0));
-            Directory.CreateDirectory(Path.Combine(AppPath, "records"));
+            // The record root is made by the program's start.
+            if (Directory.Exists(Path.Combine(AppPath, "records"))) Directory.Delete(Path.Combine(AppPath, "records"), true);
             File.Delete(CameraLogFile);
             Environment.SetEnvironmentVariable("IPC_CAMERA_LOG", CameraLogFile);
             IPCCommon.Localization.LangMng.Load();

@@ -48,7 +48,10 @@ namespace IPCClient
                 RuntimeRes.CurUser = user;
             }
 
-            IPCSDK.Init(Path.Combine(Application.StartupPath, "xml", "Initialize", "Initialize.xml"), IPCProvider.HJ);
+            string initFile = Path.Combine(Application.StartupPath, "xml", "Initialize", "Initialize.xml");
+            // Brivilio 驱动只在录像根目录已存在时录到那里，否则录到 c:\。
+            Directory.CreateDirectory(((XmlInit)new XmlInit().Deserialize(initFile)).record.root);
+            IPCSDK.Init(initFile, IPCProvider.HJ);
             IPCMng.LoadIPC();
         }
 
