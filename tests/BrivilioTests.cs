@@ -94,6 +94,9 @@ namespace IPCTests
             IPCSDK.PTZOperate(Back, PTZActionType.Up, 0, 0);
             IPCSDK.PTZOperate(Back, PTZActionType.Stop, 0, 0);
             Assert.EndsWith("ptz BV01 0\nptz BV01 254\nptz BV01 1\n", TestFiles.CameraLog);
+            IPCSDK.PTZOperate(Back, PTZActionType.PreSet, 2, 0);
+            IPCSDK.PTZOperate(Back, PTZActionType.MoveToPrePos, 2, 0);
+            Assert.EndsWith("ptz BV01 32\nptz BV01 33\n", TestFiles.CameraLog);
 
             var zoom = new DisplayZoom { deviceid = "BV01" };
             zoom.display.left = 250; zoom.display.right = 750; zoom.display.top = 0; zoom.display.bottom = 1000;
@@ -119,7 +122,7 @@ namespace IPCTests
                 Tuple.Create(DeviceConfigType.Mail, "<config><host>smtp.example</host><port>25</port><receiverlist><receiver><address>r@example</address></receiver></receiverlist></config>", "<address>r@example</address>"),
                 Tuple.Create(DeviceConfigType.PTZ, "<config><led>1</led></config>", "<led>1</led>"),
                 Tuple.Create(DeviceConfigType.WIFI, "<config><enable>1</enable><ssid>cam-net</ssid><wep /></config>", "<ssid>cam-net</ssid>"),
-                Tuple.Create(DeviceConfigType.DateTime, "<config><zone>8</zone><ntp><enable>1</enable><host>ntp.example</host></ntp></config>", "ntp.example"),
+                Tuple.Create(DeviceConfigType.DateTime, "<config><now>2026-01-02 10:00:00</now><zone>8</zone><ntp><enable>1</enable><host>ntp.example</host></ntp></config>", "<now>2026-01-02 10:00:00</now>"),
                 Tuple.Create(DeviceConfigType.Alarm, alarm.GetXmlText(), "<sensitivity>7</sensitivity>"),
                 Tuple.Create(DeviceConfigType.RecordSchedule, record.GetXmlText(), "<time>15</time>"),
             };

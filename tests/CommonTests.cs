@@ -103,6 +103,9 @@ namespace IPCTests
         [Fact]
         public void DeviceRoutingFollowsTheCompanyOfTheKey()
         {
+            // The first call reads the file, whose last key is a company-3 one.
+            ((System.Collections.IList)typeof(Utils).GetField("IPCProviderList", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            Assert.Equal(IPCProvider.HJ, Utils.GetDeviceType("unknown"));
             Assert.Equal(IPCProvider.Brivilio, Utils.GetDeviceType("BV000123"));
             Assert.Equal(IPCProvider.HJ, Utils.GetDeviceType("HJ000123"));
             Assert.Equal(IPCProvider.HJ, Utils.GetDeviceType("unknown"));

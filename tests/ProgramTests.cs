@@ -130,6 +130,44 @@ namespace IPCTests
         }
 
         [Fact]
+        public void TreeSelectsAndClicksACameraWithoutAListener()
+        {
+            // The tree is taken out of the form before it closes and stays undisposed, as its
+            // handlers of the static events stay subscribed.
+            var tree = new UCIPCTree();
+            var form = new Form();
+            form.Controls.Add(tree);
+            form.Show();
+            try
+            {
+                tree.BuildTree();
+                var view = ProgramFixture.Find<TreeView>(tree, "advTreeIPC");
+                view.SelectedNode = tree.GetDeviceNodes(_p.Camera("HJ02"))[0];
+                Invoke(view, "OnClick", EventArgs.Empty);
+                Assert.Equal("Hall", view.SelectedNode.Text);
+            }
+            finally
+            {
+                form.Controls.Remove(tree);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void DeviceDropDownSelectsAndUpdatesACameraAtTheRoot()
+        {
+            var combo = new ComboTreeIPC();
+            combo.BuildTree();
+            combo.IPCSelected = _p.Camera("HJ02");
+            Assert.Same(_p.Camera("HJ02"), combo.IPCSelected);
+            _p.Camera("HJ02").Status = IPCStatus.Normal;
+            Assert.Same(IPCCommon.Properties.Resources.CameraNomal, combo.SelectedNode.Image);
+            _p.Camera("HJ02").Status = IPCStatus.Offline;
+            Assert.Same(IPCCommon.Properties.Resources.CameraOffline, combo.SelectedNode.Image);
+            combo.Dispose();
+        }
+
+        [Fact]
         public void KeywordSearchStepsThroughTheMatchingCameras()
         {
             var tree = _p.Form.IPCTree;
@@ -216,6 +254,14 @@ namespace IPCTests
             Assert.False(panel.IsFullScr);
             Assert.IsType<FrmMain>(panel.FindForm());
             Assert.Equal(bounds, panel.Bounds);
+
+            // A camera opened after fewer windows hid the selected cell plays in a cell on screen.
+            ProgramFixture.WaitFor(() => _p.Camera("HJ01").Connected);
+            panel.StopAll();
+            panel.SelecteCell(8);
+            menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "4").PerformClick();
+            Assert.True(panel.StartRealVideo(_p.Camera("HJ01")));
+            Assert.Contains(panel.GetCellByIPC(_p.Camera("HJ01")), container.Controls.Cast<Control>());
         }
 
         [Fact]
@@ -266,7 +312,7 @@ namespace IPCTests
             Assert.Contains("<deviceid>HJ01</deviceid>", TestFiles.Log.Substring(at).Split('\n').Single(l => l.StartsWith("DisplayZoom")));
             at = TestFiles.Log.Length;
             ProgramFixture.Find<Button>(cell, "btnZoomOut").PerformClick();
-            Assert.Contains("DisplayZoom", TestFiles.Log.Substring(at));
+            Assert.Contains("<left>0</left><right>1000</right><top>0</top><bottom>1000</bottom>", TestFiles.Log.Substring(at).Split('\n').Single(l => l.StartsWith("DisplayZoom")));
         }
 
         [Fact]
@@ -348,12 +394,19 @@ namespace IPCTests
             var cell = OpenDoor();
             string folder = Path.Combine(TestFiles.AppPath, "records", "HJ01");
             if (Directory.Exists(folder)) Directory.Delete(folder, true);
-            _p.ToolItem("btniRecord").PerformClick();
-            Assert.True(cell.Recording);
-            Assert.True(_p.Camera("HJ01").Recording);
-            Thread.Sleep(500);
-            _p.ToolItem("btniRecord").PerformClick();
-            Assert.False(cell.Recording);
+            RuntimeRes.OSDEnable = false;
+            try
+            {
+                _p.ToolItem("btniRecord").PerformClick();
+                Assert.True(cell.Recording);
+                Assert.True(_p.Camera("HJ01").Recording);
+                Assert.Contains("<position>1</position>", LastOSD());
+                Thread.Sleep(500);
+                _p.ToolItem("btniRecord").PerformClick();
+                Assert.False(cell.Recording);
+                Assert.DoesNotContain("<position>1</position>", LastOSD());
+            }
+            finally { RuntimeRes.OSDEnable = true; }
             ProgramFixture.AssertRecordedFromStartToStop(folder);
             Assert.Equal(64, StaticRes.GetRecordFileFirstFrame(Directory.GetFiles(folder).Single()).Width);
         }
@@ -393,6 +446,11 @@ namespace IPCTests
             ProgramFixture.Find<Button>(ptz, "btnOutput").PerformClick();
             Assert.Contains("<type>1</type>", TestFiles.Log.Substring(at));
             Assert.Contains("<status>1</status>", TestFiles.Log.Substring(at));
+        }
+
+        static string LastOSD()
+        {
+            return TestFiles.Log.Split('\n').Last(l => l.StartsWith("VideoControl") && l.Contains("<osd>"));
         }
 
         static string LastBody()

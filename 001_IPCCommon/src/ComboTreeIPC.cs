@@ -32,8 +32,8 @@ namespace IPCCommon
         {
             InitializeComponent();
 
-            // The handler is subscribed to a static event and never removed here, so the event
-            // keeps this control reachable after Dispose.
+            // The handler is subscribed to a static event; Dispose removes it, so the event does not
+            // keep this control reachable.
             IPCCommon.Events.IPCStatusChanged += new System.EventHandler(Events_IPCStatusChanged);
         }
 
@@ -51,6 +51,7 @@ namespace IPCCommon
             {
                 components.Dispose();
             }
+            IPCCommon.Events.IPCStatusChanged -= new System.EventHandler(Events_IPCStatusChanged);
             base.Dispose(disposing);
         }
 
@@ -142,8 +143,7 @@ namespace IPCCommon
                 Nodes[n].Expanded = true;
             }
 
-            // Cameras with GroupID -1 sit at the top level. They are not added to _deviceNodes, so
-            // status changes and IPCSelected do not reach them.
+            // Cameras with GroupID -1 sit at the top level, indexed like the cameras of a group.
             List<IPC> cams = IPCMng.IPCs.FindAll(ipc => ipc.Entity.GroupID == -1);
             for (int n = 0; n < cams.Count; ++n)
             {
@@ -156,6 +156,12 @@ namespace IPCCommon
                 ivuNode.Image = cams[n].Connected ? Resources.CameraNomal : Resources.CameraOffline;
 
                 Nodes.Add(ivuNode);
+
+                if (!_deviceNodes.ContainsKey(cams[n].GUID))
+                {
+                    _deviceNodes.Add(cams[n].GUID, new List<MyNode>());
+                }
+                _deviceNodes[cams[n].GUID].Add(ivuNode);
             }
         }
 

@@ -143,7 +143,7 @@ namespace IPCCommon
         /// <summary>
         /// 消失样式常量
         /// </summary>
-        private int _effectStyleExit = 0x00020000;
+        private int _effectStyleExit = 0x00010000;
 
         /// <summary>
         /// 定时器，用于满足指定的时间后自动关闭该窗体

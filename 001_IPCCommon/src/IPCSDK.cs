@@ -174,14 +174,15 @@ namespace IPCCommon
             // Only when the app setting "version" is exactly "1" is the Brivilio driver initialised.
             // Otherwise DevBrivilio is still created but never given the event handler, so any call
             // routed to it runs on an uninitialised driver.
+            ErrorCode rt = ErrorCode.NoError;
             if (ConfigurationManager.AppSettings["version"] == "1")//专版启动
             {
-                DevBrivilio.Init(configfile, _eventCallbackHandler);
+                rt = DevBrivilio.Init(configfile, _eventCallbackHandler);
             }
-            DevSDK.Init(configfile, _eventCallbackHandler);
+            ErrorCode rtSDK = DevSDK.Init(configfile, _eventCallbackHandler);
 
-            // NoError is returned unconditionally, because neither driver Init result is checked.
-            return ErrorCode.NoError;
+            // The first driver that failed gives the result; NoError only when both initialised.
+            return rt != ErrorCode.NoError ? rt : rtSDK;
         }
 
         /// <summary>

@@ -65,9 +65,9 @@ namespace IPCCommon
             base.OnMouseDown(e);
             if (_clickable)
             {
-                // Maps the click's X position to a value measured from zero, not from Minimum: on
-                // a 200-pixel-wide bar with range 0..100, a click at X=50 sets Value to 25.
-                this.Value = (int)(((double)e.X / this.Width) * (this.Maximum - this.Minimum));
+                // Maps the click's X position to a value measured from Minimum: on a 200-pixel-wide
+                // bar with range 0..100, a click at X=50 sets Value to 25.
+                this.Value = this.Minimum + (int)(((double)e.X / this.Width) * (this.Maximum - this.Minimum));
             }
         }
 
@@ -81,12 +81,12 @@ namespace IPCCommon
             get
             {
                 //尽量使用Value与Maximum的比例进行控制  
-                double percent = (double)this.Value / (this.Maximum - this.Minimum);
+                double percent = (double)(this.Value - this.Minimum) / (this.Maximum - this.Minimum);
                 return (int)(percent * 100);
             }
             set
             {
-                // Clamps the input to 0..100 so the computed Value stays between 0 and the range.
+                // Clamps the input to 0..100 so the computed Value stays between Minimum and Maximum.
                 if (value > 100)
                 {
                     value = 100;
@@ -97,7 +97,7 @@ namespace IPCCommon
                 }
                 // Example: Percent = 40 with range 0..250 gives 0.4 * 250 = 100.
                 double prop = ((double)value / 100) * (this.Maximum - this.Minimum);
-                this.Value = (int)prop;
+                this.Value = this.Minimum + (int)prop;
             }
         }
     }

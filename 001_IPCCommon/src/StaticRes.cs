@@ -128,11 +128,17 @@ namespace IPCCommon
         public static void SerializeObj(object obj, string fileName)
         {
             XmlSerializer serl = new XmlSerializer(obj.GetType());
-            // FileMode.Create truncates an existing file. If Serialize throws, the stream is not
-            // closed and the file stays locked and partly written.
+            // FileMode.Create truncates an existing file. If Serialize throws, the stream is still
+            // closed, leaving the file partly written but not locked.
             Stream stream_1 = new FileStream(fileName, FileMode.Create);
-            serl.Serialize(stream_1, obj);
-            stream_1.Close();
+            try
+            {
+                serl.Serialize(stream_1, obj);
+            }
+            finally
+            {
+                stream_1.Close();
+            }
         }
 
         /// <summary>
@@ -167,8 +173,14 @@ namespace IPCCommon
             stream_1 = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             // The "as" cast yields null when the root element deserializes to a different type
             // than T.
-            rv = xmlSlr.Deserialize(stream_1) as T;                
-            stream_1.Close();
+            try
+            {
+                rv = xmlSlr.Deserialize(stream_1) as T;                
+            }
+            finally
+            {
+                stream_1.Close();
+            }
 
             return rv;
         }
@@ -368,9 +380,9 @@ namespace IPCCommon
                         if (j > 1)
                         {
                             object missing = System.Reflection.Missing.Value;
-                            // Worksheets.Add inserts the new sheet before the active sheet, so
-                            // later chunks appear in front of earlier ones in the workbook.
-                            worksheet = (Worksheet)workbook.Worksheets.Add(missing, missing, missing, missing);
+                            // Worksheets.Add inserts the new sheet after the previous chunk's
+                            // sheet, so the chunks keep their order in the workbook.
+                            worksheet = (Worksheet)workbook.Worksheets.Add(missing, worksheet, missing, missing);
                         }
                         else worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[j];
 
@@ -523,7 +535,7 @@ namespace IPCCommon
                         if (j > 1)
                         {
                             object missing = System.Reflection.Missing.Value;
-                            worksheet = (Worksheet)workbook.Worksheets.Add(missing, missing, missing, missing);
+                            worksheet = (Worksheet)workbook.Worksheets.Add(missing, worksheet, missing, missing);
                         }
                         else worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[j];
 
@@ -697,9 +709,9 @@ namespace IPCCommon
         /// <returns></returns>
         public static System.Drawing.Bitmap GetRecordFileFirstFrame(string filename)
         {
+            IntPtr buf = IntPtr.Zero;
             try
             {
-                IntPtr buf;
                 // Fixed buffer of 3072000 bytes; the native call is trusted to write no more than
                 // this.
                 buf = Marshal.AllocHGlobal(3072000);//申请一个存储图片缓冲区，约3M
@@ -712,8 +724,12 @@ namespace IPCCommon
                 Marshal.Copy(buf, pBmpData, 0, nGetLen);//复制图片数据到byte[]缓冲区            
                 MemoryStream ms = new MemoryStream(pBmpData);
                 // GDI+ needs the source stream kept open for the life of a bitmap loaded from a
-                // stream; closing it first can make later use of the image fail.
-                Bitmap bmp = (Bitmap)System.Drawing.Image.FromStream(ms);
+                // stream, so the frame is copied into a bitmap of its own before the stream closes.
+                Bitmap bmp;
+                using (System.Drawing.Image img = System.Drawing.Image.FromStream(ms))
+                {
+                    bmp = new Bitmap(img);
+                }
                 ms.Close();
                 Marshal.FreeHGlobal(buf);
                 return bmp;
@@ -721,7 +737,11 @@ namespace IPCCommon
             catch (Exception e)
             {
                 // Any failure returns null. If it happens after allocation, the unmanaged buffer
-                // is not freed.
+                // is freed here.
+                if (buf != IntPtr.Zero)
+                {
+                    Marshal.FreeHGlobal(buf);
+                }
                 return null;
             }
         }

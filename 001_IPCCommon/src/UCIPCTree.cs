@@ -90,7 +90,7 @@ namespace IPCCommon
                 IPC ipc = e.Node.Tag as IPC;
                 if (ipc != null)
                 {
-                    if (ipc != null)
+                    if (OnSetRight != null)
                     {
                         OnSetRight(ipc.GUID);
                     }
@@ -543,7 +543,7 @@ namespace IPCCommon
         /// <summary>
         /// The first click after the keyword changes selects the first result. Later clicks cycle
         /// through the results and wrap around, e.g. with 3 results the clicks select 0, 1, 2, 0.
-        /// Each result selects that camera's first node.
+        /// Each result selects that camera's first node; a camera with no node selects nothing.
         /// </summary>
         private void btnSearch_Click(object sender, EventArgs e)
         {
@@ -555,8 +555,11 @@ namespace IPCCommon
                 {
                     _reSearch = false;
                     List<MyNode> ns = GetDeviceNodes(_searchResult[0]);
-                    ns[0].EnsureVisible();
-                    advTreeIPC.SelectedNode = ns[0];
+                    if (ns.Count > 0)
+                    {
+                        ns[0].EnsureVisible();
+                        advTreeIPC.SelectedNode = ns[0];
+                    }
                     _indexNavigateSearchResult++;
                 }
             }
@@ -567,8 +570,11 @@ namespace IPCCommon
                     _indexNavigateSearchResult = 0;
                 }
                 List<MyNode> ns = GetDeviceNodes(_searchResult[_indexNavigateSearchResult]);
-                ns[0].EnsureVisible();
-                advTreeIPC.SelectedNode = ns[0];
+                if (ns.Count > 0)
+                {
+                    ns[0].EnsureVisible();
+                    advTreeIPC.SelectedNode = ns[0];
+                }
                 _indexNavigateSearchResult++;
             }
         }
@@ -614,7 +620,7 @@ namespace IPCCommon
                 IPC ipc = advTreeIPC.SelectedNode.Tag as IPC;
                 if (ipc != null)
                 {
-                    if (ipc != null)
+                    if (OnSetRight != null)
                     {
                         OnSetRight(ipc.GUID);
                     }

@@ -193,7 +193,6 @@ namespace IPCCommon
         {
             if (!_isFullSrc
                 || CurMode != PlayerMode.RealVideo
-                || frmPTZ != null
                 || _ipc == null)
             {
                 return;
@@ -203,6 +202,11 @@ namespace IPCCommon
             if (pnt.X > pnlVideo.Width - 207 && pnt.X < pnlVideo.Width
                     && pnt.Y > pnlVideo.Height - 123 && pnt.Y < pnlVideo.Height)
             {
+                // A panel already open stays as it is; moving out of the corner closes it below.
+                if (frmPTZ != null)
+                {
+                    return;
+                }
                 frmPTZ = new IPCForm();
                 frmPTZ.Icon = null;
                 frmPTZ.Text = "";
@@ -247,14 +251,12 @@ namespace IPCCommon
         }
 
         /// <summary>
-        /// &amp;&amp; binds tighter than ||, so a missing camera alone is enough to return.
-        /// Otherwise it returns only when OSD, recording and talking are all off.
+        /// Returns only when no camera is attached. With OSD, recording and talking all off it
+        /// still sends an empty OSD, so text left from a recording or talk just stopped is cleared.
         /// </summary>
         private void UpdateOSD()
         {
-            if (_ipc == null
-                || !_recording
-                && !RuntimeRes.OSDEnable && !_ipc.Talking)
+            if (_ipc == null)
             {
                 return;
             }
@@ -874,28 +876,28 @@ namespace IPCCommon
             {
                 case 5:
                 case 6:
-                    Level = Size - ZoomLevel1 * 5;
+                    Level = Size - ZoomLevel1 * 4;
                     DisplayZoomDisplayX = GetZoom(Size, ZoomCellSize, Level);
                     ZoomLevel = 4;
                     this.btnZoomin.Enabled = true;
                     break;
                 case 4:
-                    Level = Size - ZoomLevel1 * 4;
+                    Level = Size - ZoomLevel1 * 3;
                     DisplayZoomDisplayX = GetZoom(Size, ZoomCellSize, Level);
                     ZoomLevel = 3;
                     break;
                 case 3:
-                    Level = Size - ZoomLevel1 * 3;
+                    Level = Size - ZoomLevel1 * 2;
                     DisplayZoomDisplayX = GetZoom(Size, ZoomCellSize, Level);
                     ZoomLevel = 2;
                     break;
                 case 2:
-                    Level = Size - ZoomLevel1 * 2;
+                    Level = Size - ZoomLevel1 * 1;
                     DisplayZoomDisplayX = GetZoom(Size, ZoomCellSize, Level);
                     ZoomLevel = 1;
                     break;
                 case 1:
-                    Level = Size - ZoomLevel1 * 1;
+                    Level = Size - ZoomLevel1 * 0;
                     DisplayZoomDisplayX = GetZoom(Size, ZoomCellSize, Level);
                     ZoomLevel = 0;
                     break;

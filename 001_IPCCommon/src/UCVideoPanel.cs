@@ -346,9 +346,9 @@ namespace IPCCommon
                 }
             }
 
-            // The first cell is selected only when nothing is selected yet, so an earlier
-            // selection survives a re-split even if that cell is no longer shown.
-            if (_cellSelected == null)
+            // The first cell is selected when nothing is selected yet or the selected cell is no
+            // longer shown, so an earlier selection survives a re-split only while it stays on screen.
+            if (_cellSelected == null || _cellSelected.ID > _curWinCount - 1)
             {
                 SelecteCell(0);
             }

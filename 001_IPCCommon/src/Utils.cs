@@ -79,7 +79,8 @@ namespace IPCCommon
 
             // Substring match in file order, so the first key that appears anywhere in Did decides
             // the vendor. For example, with key "AB", the ID "xxABxx" matches. A null Did throws
-            // here.
+            // here. No match gives Dahua, whatever company the last entry read above had.
+            t = IPCProvider.Dahua;
             var k = IPCProviderList.Where(m => Did.Contains(m.Key));
             if (k != null && k.Count() > 0)
             {

@@ -256,10 +256,13 @@ namespace IPCDriver
         {
             string x = xml.GetXmlText();
             int nResult =DeviceSearchSDK.DeviceSearchF_API_Initialize(x, XmlDataType.XML_Stream);
-            // Only the SetCallback result is returned, so a failed Initialize is not reported to
-            // the caller. The callback delegate must stay referenced while searches can report
+            // The callback is set only after Initialize succeeds, so a failed Initialize is what
+            // the caller gets. The callback delegate must stay referenced while searches can report
             // results.
-            nResult =DeviceSearchSDK.DeviceSearchF_API_SetCallback(callback, 0, 0);
+            if (nResult == (int)ErrorCode.Succeed)
+            {
+                nResult =DeviceSearchSDK.DeviceSearchF_API_SetCallback(callback, 0, 0);
+            }
             return (ErrorCode)nResult;
 
         }

@@ -55,10 +55,9 @@ namespace IPCDriver
     {
         public FrameHead head;
         /// <summary>
-        /// In Unicode, 128 KB characters means 256 KB of unmanaged memory for each marshalled
-        /// frame, and binary data holding zeros ends the string at the first zero.
+        /// The frame's 128 KB of binary data, zero bytes included.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ConstDefine.MAX_FRAME_BUF_SIZE)]
-        public string frameBuf;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = ConstDefine.MAX_FRAME_BUF_SIZE)]
+        public byte[] frameBuf;
     }
 }

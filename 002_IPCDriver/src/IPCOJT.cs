@@ -172,7 +172,7 @@ namespace IPCDriver {
 		public static extern bool x_player_setPlayWnd(uint playHandle, IntPtr controlHandle);
 
 		[DllImport(PlayDllName)]
-		public static extern bool x_player_getPlayWnd(uint playHandle);
+		public static extern IntPtr x_player_getPlayWnd(uint playHandle);
 
 		[DllImport(PlayDllName)]
 		public static extern bool x_player_refreshLastPicture(uint playHandle);

@@ -482,11 +482,10 @@ namespace IPCDriver
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
         public string szDns2;                           //备选DNS
         /// <summary>
-        /// Only 6 bytes in ANSI, so 5 usable characters plus the terminator; a raw 6-byte MAC with
-        /// zero bytes would be cut short.
+        /// The raw 6-byte MAC, zero bytes included.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
-        public string szMacAddr;                        //MAC地址
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
+        public byte[] szMacAddr;                        //MAC地址
         /// <summary>
         /// A 2-byte field after the odd 6-byte run, so with default packing the offsets depend on
         /// padding, and the native struct has to use the same alignment.

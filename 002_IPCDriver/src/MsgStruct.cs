@@ -26,11 +26,10 @@ namespace IPCDriver
     {
         public Int32 wifiCount;
         /// <summary>
-        /// ByValArray with SizeConst 50 on a single struct field, not an array; only as many
-        /// entries as wifiCount reports are meaningful, never more than 50.
+        /// 50 entries; only as many as wifiCount reports are meaningful.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
-        public STRU_WIFI_SEARCH_RESULT wifi;
+        public STRU_WIFI_SEARCH_RESULT[] wifi;
     }
 
 

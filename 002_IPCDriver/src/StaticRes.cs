@@ -28,8 +28,14 @@ namespace IPCDriver
             XmlSerializer xs = new XmlSerializer(obj.GetType());
             // FileMode.Create replaces any existing file.
             Stream stream = new FileStream(fileName, FileMode.Create);
-            xs.Serialize(stream, obj);
-            stream.Close();
+            try
+            {
+                xs.Serialize(stream, obj);
+            }
+            finally
+            {
+                stream.Close();
+            }
         }
 
         /// <summary>
@@ -52,8 +58,14 @@ namespace IPCDriver
 
             xs = new XmlSerializer(typeof(T));
             stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-            entity = xs.Deserialize(stream) as T;
-            stream.Close();
+            try
+            {
+                entity = xs.Deserialize(stream) as T;
+            }
+            finally
+            {
+                stream.Close();
+            }
 
             return entity;
         }

@@ -34,15 +34,24 @@ namespace IPCDriver
                 string tempFile = string.Format("{0}.xml", DateTime.Now.Ticks);
                 
                 XmlWriter xmlWriter = XmlWriter.Create(tempFile, setting);
-                serializer.Serialize(xmlWriter, this, namespaces);
+                try
+                {
+                    serializer.Serialize(xmlWriter, this, namespaces);
+                }
+                catch (Exception)
+                {
+                    // A failed write closes its file and leaves none behind.
+                    xmlWriter.Close();
+                    File.Delete(tempFile);
+                    throw;
+                }
                 xmlWriter.Close();
 
                 XmlDocument doc = new XmlDocument();
                 doc.Load(tempFile);
                 
                 string strXml = doc.InnerXml;                
-                // The delete only runs on success. If a step above throws, the temporary file
-                // stays on disk.
+                // The delete runs here on success; a failed write has already removed the file.
                 File.Delete(tempFile);
 
                 return strXml;
@@ -63,8 +72,15 @@ namespace IPCDriver
             {
                 XmlSerializer serializer = new XmlSerializer(GetType());
                 XmlReader reader = XmlReader.Create(xmlFile);
-                object obj = serializer.Deserialize(reader);
-                reader.Close();
+                object obj;
+                try
+                {
+                    obj = serializer.Deserialize(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
 
                 return (XmlParam)obj;
             }

@@ -51,7 +51,11 @@ namespace IPCClient
             string initFile = Path.Combine(Application.StartupPath, "xml", "Initialize", "Initialize.xml");
             // Brivilio 驱动只在录像根目录已存在时录到那里，否则录到 c:\。
             Directory.CreateDirectory(((XmlInit)new XmlInit().Deserialize(initFile)).record.root);
-            IPCSDK.Init(initFile, IPCProvider.HJ);
+            ErrorCode initResult = IPCSDK.Init(initFile, IPCProvider.HJ);
+            if (initResult != ErrorCode.NoError)
+            {
+                MsgBox.Error("SDK 初始化失败：" + initResult);
+            }
             IPCMng.LoadIPC();
         }
 

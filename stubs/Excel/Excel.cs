@@ -74,8 +74,8 @@ namespace Microsoft.Office.Interop.Excel
         internal readonly List<Worksheet> List = new List<Worksheet> { new Worksheet() };
         /// <summary>Sheets are numbered from 1.</summary>
         public object this[object index] { get { return List[Convert.ToInt32(index) - 1]; } }
-        /// <summary>Adds a sheet in front of the others, as Excel does before the active sheet.</summary>
-        public object Add(object before, object after, object count, object type) { var w = new Worksheet(); List.Insert(0, w); return w; }
+        /// <summary>Adds a sheet right after the sheet given as after, else in front of the others.</summary>
+        public object Add(object before, object after, object count, object type) { var w = new Worksheet(); List.Insert(List.IndexOf(after as Worksheet) + 1, w); return w; }
     }
 
     public class Worksheet

@@ -82,7 +82,7 @@ uint32_t device_net_work_createInstance(login_t login, int netType)
             return h;
         }
     pthread_mutex_unlock(&lock);
-    return 0;
+    return (uint32_t)-1;
 }
 
 int device_net_work_destroyInstance(uint32_t h)

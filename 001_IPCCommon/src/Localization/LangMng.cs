@@ -117,12 +117,12 @@ namespace IPCCommon.Localization
             try
             {
                 string strFileName = StaticRes.LocalizationPath + "\\Localization.xml";
-                // After this warning, execution continues and still tries to open the file, so the
-                // broken-file message follows as well.
+                // After this warning the defaults are kept and the missing file is not opened.
                 if (!File.Exists(strFileName))
                 {
                     _LangInfo = new Langs();
                     MsgBox.Error("语言信息文件不存在（The file is not exist）！\n" + strFileName);
+                    return;
                 }
                 XmlSerializer xs = null;
                 Stream stream = null;
@@ -201,6 +201,8 @@ namespace IPCCommon.Localization
                 }
                 catch(Exception)
                 {
+                    // A broken file is reported to the caller, and the loaded strings stay.
+                    throw;
                 }
                 finally
                 {

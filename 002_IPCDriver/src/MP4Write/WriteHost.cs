@@ -41,6 +41,7 @@ namespace IPCDriver.MP4Write
     {
       this.FilePath = _FilePath;
       this.bAudioType = _AudioType;
+      this.frameRate = _frameRate;
 
 
       // The AAC info is always built from the oAudioINFO defaults (8000 Hz, mono, 16-bit). It is
@@ -53,7 +54,7 @@ namespace IPCDriver.MP4Write
           sbr = oAudioINFO.sbr
       });
 
-      VideoAudioHandle = AVRecorder.vcp_start_record(_FilePath, 1, frameRate, 5, aacinfo);
+      VideoAudioHandle = AVRecorder.vcp_start_record(_FilePath, 1, frameRate, (int)_AudioType, aacinfo);
       // A transcoder handle is created only for PCMA or PCMU. For AAC or None, AudioG711Handle
       // stays IntPtr.Zero.
       if (_AudioType == AudioType.PCMA_ID || _AudioType == AudioType.PCMU_ID)

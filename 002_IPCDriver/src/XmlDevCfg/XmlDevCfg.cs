@@ -10,11 +10,11 @@ namespace IPCDriver.XmlDevCfg
     [XmlRoot("config")]
     public class XmlTimeCfg : XmlParam
     {
-        int _now =0;
+        string _now ="";
         /// <summary>
         /// 时间格式如下:2013-08-27 10:49:39
         /// </summary>
-        public int now
+        public string now
         {
             get { return _now; }
             set { _now = value; }

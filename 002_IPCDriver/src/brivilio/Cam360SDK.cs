@@ -251,7 +251,7 @@ namespace IPCDriver.brivilio
         public static extern bool x_player_setPlayWnd(uint playHandle, IntPtr controlHandle);
 
         [DllImport(PlayDllName)]
-        public static extern bool x_player_getPlayWnd(uint playHandle);
+        public static extern IntPtr x_player_getPlayWnd(uint playHandle);
 
         [DllImport(PlayDllName)]
         public static extern bool x_player_refreshLastPicture(uint playHandle);//刷新显示最后一帧图片

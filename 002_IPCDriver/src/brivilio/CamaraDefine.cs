@@ -241,11 +241,10 @@ namespace IPCDriver.brivilio
             public Int32 nPageIndex;
             public Int32 nPageSize;
             /// <summary>
-            /// ByValArray is applied here to a single struct field, not to an array. Keep that in
-            /// mind before relying on it for the 1000 entries.
+            /// 1000 entries; nCount gives how many are valid.
             /// </summary>
             [MarshalAs(UnmanagedType.ByValArray,SizeConst=1000)]
-            public STRU_SDCARD_RECORD_FILE recordFile;
+            public STRU_SDCARD_RECORD_FILE[] recordFile;
         }
 
         [StructLayout(LayoutKind.Sequential,Pack=1)]  

@@ -31,6 +31,7 @@ namespace IPCDriver.brivilio
         private int ResultPlayPos = 0;
         private WriteHost bWriteHost = null;
         private DateTime LastupdateTime = DateTime.Now;
+        private DateTime LastRestartTime = DateTime.Now;
         int Frame_HeadSize = 0;
         private XmlDownloadRecord oXmlDownloadRecord = null;
         enum DownloadStatus
@@ -81,7 +82,7 @@ namespace IPCDriver.brivilio
 
             // The handle returned here is the one passed to every later SDK call.
             UserId = Cam360SDK.device_net_work_createInstance(login, 1);
-            if (UserId >= 0)
+            if ((int)UserId >= 0)
             {
 
                 // The delegates are kept in fields so the garbage collector does not collect them
@@ -118,12 +119,11 @@ namespace IPCDriver.brivilio
         }
         private void DoStart()
         {
-            // The device playback command goes out before the writer exists and before the state
-            // becomes Downloading. DoAVDataCallBack drops data until the state changes, so early
-            // frames are discarded.
-            StartDeviceDownload();
+            // The writer exists and the state is Downloading before the device playback command
+            // goes out, so DoAVDataCallBack keeps the first frames.
             bWriteHost = new WriteHost(FilePath, WriteHost.AudioType.PCMA_ID, 12);
             bDownloadStatus = DownloadStatus.Downloading;
+            StartDeviceDownload();
         }
         private void StartDeviceDownload()
         {
@@ -133,8 +133,6 @@ namespace IPCDriver.brivilio
             playParam.pos = PlaySize;
             playParam.szFilename = oXmlDownloadRecord.filename;
             CureDownFileName = oXmlDownloadRecord.filename;
-            // FilePath is built here, which is why DoStart creates WriteHost only after this call.
-            FilePath = oXmlDownloadRecord.Config.path + "\\" + oXmlDownloadRecord.Config.filename + ".mp4";
            
             playParam.mode = 4; // 0 - real 1 - event 2 - time 3 - file 4_file_speed
 
@@ -151,6 +149,7 @@ namespace IPCDriver.brivilio
             // the finish test pass on the first Downloading tick.
             FileTotalSize = (uint)xml.size;
             oXmlDownloadRecord = xml;
+            FilePath = oXmlDownloadRecord.Config.path + "\\" + oXmlDownloadRecord.Config.filename + ".mp4";
             bDownloadStatus = DownloadStatus.none;
  
             PlayPosTimer.Interval = 300;
@@ -168,9 +167,14 @@ namespace IPCDriver.brivilio
             // Only value 1 stops. Any other value leaves everything running and still returns 0.
             if (xml.Control.value == 1)
             {
+                // Set first, so data that still arrives is not written into the closed writer.
+                bDownloadStatus = DownloadStatus.Stop;
                 // The stop command must go out before CureDownFileName is cleared, because
-                // StopConnect sends it only when the name is set.
+                // StopConnect sends it only when the name is set. The connection made in the
+                // constructor is then closed and destroyed.
                 StopConnect();
+                Cam360SDK.device_net_work_stop((int)UserId);
+                Cam360SDK.device_net_work_destroyInstance(UserId);
                 PlayPosTimer.Stop();
                 CureDownFileName = "";
                 FileTotalSize = 0;
@@ -180,7 +184,6 @@ namespace IPCDriver.brivilio
                     bWriteHost.StopWrite();
                 }
                 DownloadDataPool.Remove((int)DownloadId);
-                bDownloadStatus = DownloadStatus.Stop;
             }
            
             return 0;
@@ -225,13 +228,13 @@ namespace IPCDriver.brivilio
                     StopDownload(oxmlControl);
                     return;
                 }
-                // After 60 seconds with no data, playback is restarted from PlaySize. The
-                // timestamp is reset so this happens at most once a minute.
-                if (ts.TotalSeconds > 60)
+                // After 60 seconds with no data, playback is restarted from PlaySize, at most once a
+                // minute. The time of the last data stays, so the 600-second limit still ends it.
+                if (ts.TotalSeconds > 60 && (DateTime.Now - LastRestartTime).TotalSeconds > 60)
                 {
                     StopConnect();
                     StartDeviceDownload();
-                    LastupdateTime = DateTime.Now;
+                    LastRestartTime = DateTime.Now;
                 }
 
                 //同时给前台回调

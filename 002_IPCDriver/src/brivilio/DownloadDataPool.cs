@@ -6,7 +6,7 @@ using IPCDriver.Xml;
 namespace IPCDriver.brivilio
 {
     /// <summary>
-    /// Process-wide registry of active downloads. Most access is serialised by m_Lock.
+    /// Process-wide registry of active downloads. Access is serialised by m_Lock.
     /// </summary>
     public class DownloadDataPool
     {
@@ -16,7 +16,14 @@ namespace IPCDriver.brivilio
         public static void Add(DownLoad oDownLoad)
         {
             // Evicts the device's earlier downloads before adding, so one device keeps at most one
-            // pooled download.
+            // pooled download. An evicted download is stopped, so none runs on out of reach.
+            foreach (DownLoad old in GetDownloadList(oDownLoad.oXmlLogin.deviceid))
+            {
+                if (old != oDownLoad)
+                {
+                    old.StopDownload(new XmlDownloadControl { Control = new DownloadControl { value = 1 } });
+                }
+            }
             Remove(oDownLoad.oXmlLogin.deviceid);
 
             lock (m_Lock)
@@ -89,16 +96,16 @@ namespace IPCDriver.brivilio
                 return ret;
             }
         }
-        /// <summary>
-        /// Reads the list without taking m_Lock.
-        /// </summary>
         public static DownLoad GetDownLoad(string Did, string fileName)
         {
             DownLoad ret = null;
-            IEnumerable<DownLoad> query = DownLoadList.Where(m => m.oXmlLogin.deviceid == Did && m.CureDownFileName == fileName);
-            if (query != null && query.Count() > 0)
+            lock (m_Lock)
             {
-                ret = query.First();
+                IEnumerable<DownLoad> query = DownLoadList.Where(m => m.oXmlLogin.deviceid == Did && m.CureDownFileName == fileName);
+                if (query != null && query.Count() > 0)
+                {
+                    ret = query.First();
+                }
             }
 
 

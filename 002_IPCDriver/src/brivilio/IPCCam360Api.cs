@@ -322,7 +322,7 @@ namespace IPCDriver.brivilio
             RealVideo oRealVideo = RealVideoDataPool.GetRealVideo(xml.deviceid);
             if (oRealVideo != null)
             {
-                oRealVideo.DisplayZoom(xml);
+                return oRealVideo.DisplayZoom(xml);
             }
             return 0;
         }

@@ -178,9 +178,8 @@ namespace IPCDriver.brivilio
 
         public override ErrorCode DisplayZoom(Xml.DisplayZoom xml)
         {
-            // The SDK's result is discarded, so this method always reports success.
-            IPCCam360Api.DisplayZoom(xml);
-            return ErrorCode.Succeed;
+            int ret = IPCCam360Api.DisplayZoom(xml);
+            return (ErrorCode)ret;
         }
 		private void InitDeviceSearchSDK(XmlSearchDevice xml)
 		{

@@ -120,7 +120,7 @@ namespace IPCDriver.brivilio
             // The session is added to the pool and its callbacks are registered before
             // device_net_work_start, so events from the start of the connection find their
             // handlers.
-            if (userid >= 0)
+            if ((int)userid >= 0)
             {
                 RealVideoDataPool.Add(this);
                 // Each registration passes RealVideoId as the context pointer that the SDK hands
@@ -388,7 +388,6 @@ namespace IPCDriver.brivilio
                         {
                             nPTZCmd = xmlPTZPreset.SpeedX + 30;
                         }
-                        nPTZCmd = xmlPTZPreset.SpeedX + 30;
                     }
                     break;
                 case PTZActionType.FocusIn:
@@ -626,7 +625,7 @@ namespace IPCDriver.brivilio
                             sPTZ_PARAMS.ptz_patrol_right_rate = oXmlPtz.speed.cruise.right;
                             sPTZ_PARAMS.ptz_patrol_up_rate = oXmlPtz.speed.cruise.up;
                             sPTZ_PARAMS.ptz_center_onstart = oXmlPtz.start.center;
-                            sPTZ_PARAMS.ptz_patrol_rate = oXmlPtz.start.patrol;
+                            sPTZ_PARAMS.ptz_run_times = oXmlPtz.start.patrol;
                             // The XML stores "enable" but the device stores "disable", so the flag
                             // is inverted here and inverted back when read.
                             sPTZ_PARAMS.disable_preset = oXmlPtz.start.preset.enable == 1 ? 0 : 1;
@@ -694,7 +693,8 @@ namespace IPCDriver.brivilio
                             XmlTimeCfg oXmlTimeCfg = StaticRes.DeserializeFromText<XmlTimeCfg>(bodyXml);
 
                             CamaraDefine.STRU_DATETIME_PARAMS sDATETIME_PARAMS = new CamaraDefine.STRU_DATETIME_PARAMS();
-                            sDATETIME_PARAMS.now = oXmlTimeCfg.now;
+                            // The device keeps the time in seconds since 1970, as it does the file dates.
+                            sDATETIME_PARAMS.now = oXmlTimeCfg.now == "" ? 0 : (int)(DateTime.Parse(oXmlTimeCfg.now) - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
                             sDATETIME_PARAMS.tz = oXmlTimeCfg.zone;
                             sDATETIME_PARAMS.ntp_enable = oXmlTimeCfg.ntp.enable;
                             sDATETIME_PARAMS.ntp_svr = oXmlTimeCfg.ntp.host;
@@ -1243,7 +1243,7 @@ namespace IPCDriver.brivilio
                             ptz.speed.cruise.up = oSTRU_PTZ_PARAMS.ptz_patrol_up_rate;
                             ptz.start = new PTZConfigStart();
                             ptz.start.center = oSTRU_PTZ_PARAMS.ptz_center_onstart;
-                            ptz.start.patrol = oSTRU_PTZ_PARAMS.ptz_patrol_rate;
+                            ptz.start.patrol = oSTRU_PTZ_PARAMS.ptz_run_times;
                             ptz.start.preset = new PTZConfigPreset();
                             ptz.start.preset.enable = oSTRU_PTZ_PARAMS.disable_preset == 1 ? 0 : 1;
                             ptz.start.preset.Value = oSTRU_PTZ_PARAMS.ptz_preset;
@@ -1255,7 +1255,7 @@ namespace IPCDriver.brivilio
                             CamaraDefine.STRU_DATETIME_PARAMS oSTRU_DATETIME_PARAMS = Utils.MarshalPtrToStruct<CamaraDefine.STRU_DATETIME_PARAMS>(pszMessage);
                             eDeviceConfigType = DeviceConfigType.DateTime;
                             XmlTimeCfg oXmlTimeCfg = new XmlTimeCfg();
-                            oXmlTimeCfg.now = oSTRU_DATETIME_PARAMS.now;
+                            oXmlTimeCfg.now = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1)).AddSeconds(oSTRU_DATETIME_PARAMS.now).ToString("yyyy-MM-dd HH:mm:ss");
                             oXmlTimeCfg.zone = oSTRU_DATETIME_PARAMS.tz;
                             oXmlTimeCfg.ntp = new Ntp();
                             oXmlTimeCfg.ntp.enable = oSTRU_DATETIME_PARAMS.ntp_enable;
@@ -1452,7 +1452,10 @@ namespace IPCDriver.brivilio
                 int nright = xml.display.right * xml.display.Width / (int)Rectangle.Max_Rectangle;
                 int ntop = xml.display.top * xml.display.Height / (int)Rectangle.Max_Rectangle;
                 int nbottom = xml.display.bottom * xml.display.Height / (int)Rectangle.Max_Rectangle;
-                Cam360SDK.x_player_adjustViewArea(this.playid, nleft, nright, ntop, nbottom);
+                if (!Cam360SDK.x_player_adjustViewArea(this.playid, nleft, nright, ntop, nbottom))
+                {
+                    return -1;
+                }
             }
             return 0;
         }

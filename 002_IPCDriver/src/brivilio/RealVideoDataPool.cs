@@ -23,11 +23,11 @@ namespace IPCDriver.brivilio
 
         public static void Add(RealVideo oRealVideo)
         {
-            // Removing first enforces one session per device. Remove and the add take the lock
-            // separately, so two concurrent Adds for the same device can both end up in the pool.
-            Remove(oRealVideo.oXmlLogin.deviceid); ;
+            // Removing first enforces one session per device. Remove runs under the same lock as the
+            // add, so two concurrent Adds for the same device leave one session.
             lock (m_Lock)
             {
+                Remove(oRealVideo.oXmlLogin.deviceid); ;
                 if (!RealVideoList.Contains(oRealVideo))
                 {
                     RealVideoList.Add(oRealVideo);
@@ -63,11 +63,14 @@ namespace IPCDriver.brivilio
         {
             RealVideo oRealVideo = null;
 
-            //如果该视频已存在
-            var arryRealVideo = RealVideoList.Where(m => m.RealVideoId == RealVideoId);
-            if (arryRealVideo != null && arryRealVideo.Count() > 0)
+            lock (m_Lock)
             {
-                oRealVideo = arryRealVideo.First();
+                //如果该视频已存在
+                var arryRealVideo = RealVideoList.Where(m => m.RealVideoId == RealVideoId);
+                if (arryRealVideo != null && arryRealVideo.Count() > 0)
+                {
+                    oRealVideo = arryRealVideo.First();
+                }
             }
 
             return oRealVideo;
@@ -77,11 +80,14 @@ namespace IPCDriver.brivilio
         {
             RealVideo oRealVideo = null;
 
-            //如果该视频已存在
-            var arryRealVideo = RealVideoList.Where(m => m.oXmlLogin.deviceid == Did );
-            if (arryRealVideo != null && arryRealVideo.Count() > 0)
+            lock (m_Lock)
             {
-                oRealVideo = arryRealVideo.First();
+                //如果该视频已存在
+                var arryRealVideo = RealVideoList.Where(m => m.oXmlLogin.deviceid == Did );
+                if (arryRealVideo != null && arryRealVideo.Count() > 0)
+                {
+                    oRealVideo = arryRealVideo.First();
+                }
             }
 
             return oRealVideo;

@@ -46,10 +46,10 @@ namespace IPCDriver.brivilio
             _tmp.szUser = oXmlLogin.user;
             _tmp.szPwd = oXmlLogin.password;
 
-            // UserId is replaced by the SDK handle. Because UserId is unsigned, the following test
-            // always holds, so the callbacks are always registered.
+            // UserId is replaced by the SDK handle. A negative handle is the SDK's error value, and
+            // then no callback is registered.
             UserId = Cam360SDK.device_net_work_createInstance(_tmp, 1);
-            if (UserId >= 0)
+            if ((int)UserId >= 0)
             {
 
                 // The delegates are kept in fields so they stay alive while native code holds
@@ -132,14 +132,15 @@ namespace IPCDriver.brivilio
             oSearch.endTime.nMinute = oEndTime.Minute;
             oSearch.endTime.nSecond = oEndTime.Second;
             byte[] _nSearch_FilesPara = Utils.StructToBytes(oSearch);
-            int result = Cam360SDK.device_record_file_search(UserId, _nSearch_FilesPara);
 
-
-            // Reset for each search. A count of -1 means no file has been reported yet.
+            // Reset for each search, before it is sent, so a quick answer is kept. A count of -1
+            // means no file has been reported yet.
             ResultCount = -1;
             ResultIndex = -1;
             SearchDateTime = DateTime.Now;
             ResultRecordFileList.Clear();
+
+            int result = Cam360SDK.device_record_file_search(UserId, _nSearch_FilesPara);
 
 
             // Polls once a second until every file has arrived or 40 seconds have passed.
@@ -168,9 +169,14 @@ namespace IPCDriver.brivilio
                     _EventHead.deviceid = oXmlLogin.deviceid;
                     // Event code 784 carries the search result list.
                     _EventHead.EventCode = 784;
+                    string body;
+                    lock (ResultRecordFileList)
+                    {
+                        body = oXmlPositionRecordFileResult.GetXmlText();
+                    }
                     OnIPCEventCallbackHandler(_EventHead.GetXmlText(),
                       2,
-                      oXmlPositionRecordFileResult.GetXmlText(),
+                      body,
                       2, 0, 0);
 
                 }
@@ -181,13 +187,12 @@ namespace IPCDriver.brivilio
         
         /// <summary>
         /// Called from native code once per file. nFileCount is the total, and ResultIndex counts
-        /// the callbacks received.
+        /// the files added to the list.
         /// </summary>
         private void DoSearchSdFilesCallbackV2(IntPtr STRU_SDCARD_RECORD_FILE, IntPtr pUser)
         {
             CamaraDefine.STRU_SDCARD_RECORD_FILE xRecord = Utils.MarshalPtrToStruct<CamaraDefine.STRU_SDCARD_RECORD_FILE>(STRU_SDCARD_RECORD_FILE);
             ResultCount = xRecord.nFileCount;
-            ResultIndex++;
 
             DoDeviceSearchResultCallDelegate _DoDeviceSearchResultCallDelegate = new DoDeviceSearchResultCallDelegate(DoDeviceSearchResultCall);
             // The file is added on a thread-pool thread through BeginInvoke, so the native
@@ -206,7 +211,13 @@ namespace IPCDriver.brivilio
             // Every file is reported as type 1, whatever type was searched for.
             _RecordFile.type = 1;//曰常录像
 
-            ResultRecordFileList.Add(_RecordFile);
+            // Counted only once it is in the list, so the timer never reports a list still missing
+            // a counted file; the lock keeps adds from several threads apart.
+            lock (ResultRecordFileList)
+            {
+                ResultRecordFileList.Add(_RecordFile);
+                ResultIndex++;
+            }
         }
 
 

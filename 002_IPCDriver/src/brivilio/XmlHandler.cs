@@ -25,11 +25,10 @@ namespace IPCDriver.brivilio
     {
         public Int32 wifiCount;
         /// <summary>
-        /// As in the other copy, this is one struct field with SizeConst 50; wifiCount gives how
-        /// many entries are filled.
+        /// As in the other copy, 50 entries; wifiCount gives how many are filled.
         /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 50)]
-        public STRU_WIFI_SEARCH_RESULT wifi;
+        public STRU_WIFI_SEARCH_RESULT[] wifi;
     }
 
     /// <summary>

@@ -23,11 +23,10 @@ namespace IPCDriver.brivilio
     public struct FrameData	{
         public FrameHead head;		//帧数据
         /// <summary>
-        /// ByValTStr treats the frame as text and cuts it at the first zero byte, so only a prefix
-        /// of binary frame data reaches frameBuf.
+        /// The frame's binary data, zero bytes included.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = ConstDefine.MAX_FRAME_BUF_SIZE)]
-        public String frameBuf;		//帧缓冲
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = ConstDefine.MAX_FRAME_BUF_SIZE)]
+        public Byte[] frameBuf;		//帧缓冲
     }
     /// <summary>
     /// Default sequential layout with no Pack, so the native side must lay it out with the same
@@ -53,8 +52,7 @@ namespace IPCDriver.brivilio
     }
 
     /// <summary>
-    /// Discovery reply; szMacAddr is a 6-character text field, so a raw 6-byte MAC with a zero byte
-    /// is cut short.
+    /// Discovery reply; szMacAddr holds the raw 6-byte MAC, zero bytes included.
     /// </summary>
     public struct BCASTPARAM
     {
@@ -68,8 +66,8 @@ namespace IPCDriver.brivilio
         public String szDns1;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
         public String szDns2;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
-        public String szMacAddr;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
+        public Byte[] szMacAddr;
         public UInt16 nPort;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
         public String dwDeviceID;
