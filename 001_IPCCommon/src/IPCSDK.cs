@@ -174,15 +174,15 @@ namespace IPCCommon
             // Only when the app setting "version" is exactly "1" is the Brivilio driver initialised.
             // Otherwise DevBrivilio is still created but never given the event handler, so any call
             // routed to it runs on an uninitialised driver.
-            ErrorCode rt = ErrorCode.NoError;
+            ErrorCode rt = ErrorCode.Succeed;
             if (ConfigurationManager.AppSettings["version"] == "1")//专版启动
             {
                 rt = DevBrivilio.Init(configfile, _eventCallbackHandler);
             }
             ErrorCode rtSDK = DevSDK.Init(configfile, _eventCallbackHandler);
 
-            // The first driver that failed gives the result; NoError only when both initialised.
-            return rt != ErrorCode.NoError ? rt : rtSDK;
+            // The first driver that failed gives the result; Succeed only when both initialised.
+            return rt != ErrorCode.Succeed ? rt : rtSDK;
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace IPCCommon
 
             // The status is set to Offline only on a successful logout. On failure the IPC keeps
             // its previous status.
-            if (rt == ErrorCode.NoError)
+            if (rt == ErrorCode.Succeed)
                 ipc.Status = IPCStatus.Offline;
             return rt;
         }
@@ -257,7 +257,7 @@ namespace IPCCommon
             if (!ipc.Connected)
             {
                 ErrorCode temprt = OpenDevice(ipc);
-                if (temprt != ErrorCode.NoError)
+                if (temprt != ErrorCode.Succeed)
                 {
                     StaticRes.PrintMsg(ipc.GUID, "打开设备失败", true);
                     return temprt;

@@ -295,9 +295,9 @@ namespace IPCCommon
             }
             if (btnOutput.Tag == null)
             {
-                // The Tag and image change only when the call reports SUCCESS. On failure the
+                // The Tag and image change only when the call reports Succeed. On failure the
                 // button keeps its state, and the next click sends the same command again.
-                if (IPCSDK.OutputControl(_ipc, true) == ErrorCode.SUCCESS)
+                if (IPCSDK.OutputControl(_ipc, true) == ErrorCode.Succeed)
                 {
                     // Any non-null object marks the output as on; its value is never read.
                     btnOutput.Tag = new object();
@@ -306,7 +306,7 @@ namespace IPCCommon
             }
             else
             {
-                if (IPCSDK.OutputControl(_ipc, false) == ErrorCode.SUCCESS)
+                if (IPCSDK.OutputControl(_ipc, false) == ErrorCode.Succeed)
                 {
                     btnOutput.Tag = null;
                     btnOutput.Image = Res.GetImage(ImageName.outputOff);

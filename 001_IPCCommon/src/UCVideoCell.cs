@@ -306,7 +306,7 @@ namespace IPCCommon
             }
 
             ErrorCode ec = IPCSDK.OSDControl(_ipc, osd);
-            if (ec != ErrorCode.ERROR_SUCCESS)
+            if (ec != ErrorCode.Succeed)
             {
                 StaticRes.PrintMsg("", _ipc.Name + "-设置osd失败：" + ec, true);
             }
@@ -443,21 +443,21 @@ namespace IPCCommon
                 case PlayerMode.RealVideo:
                     {
                         ErrorCode ec = IPCSDK.RealSoundControl(_ipc, enable);
-                        if (ec == ErrorCode.ERROR_SUCCESS)
+                        if (ec == ErrorCode.Succeed)
                         {
                             _sounded = enable;
                         }
-                        return ec == ErrorCode.ERROR_SUCCESS;
+                        return ec == ErrorCode.Succeed;
                     }
                 case PlayerMode.RemoteReplay:
                     {
                         ErrorCode ec = IPCSDK.ReplaySoundControl(_ipc, enable);
-                        if (ec == ErrorCode.ERROR_SUCCESS)
+                        if (ec == ErrorCode.Succeed)
                         {
                             _sounded = enable;
                         }
 
-                        return ec == ErrorCode.ERROR_SUCCESS;
+                        return ec == ErrorCode.Succeed;
                     }
                 case PlayerMode.None:
                 default:
@@ -478,14 +478,14 @@ namespace IPCCommon
                 case PlayerMode.RealVideo:
                     {
                         ErrorCode ec = IPCSDK.RealTalkControl(_ipc, enable);
-                        if (ec == ErrorCode.ERROR_SUCCESS)
+                        if (ec == ErrorCode.Succeed)
                         {
                             _ipc.Talking = enable;
                         }
 
                         UpdateOSD();
 
-                        return ec == ErrorCode.ERROR_SUCCESS;
+                        return ec == ErrorCode.Succeed;
                     }
                 case PlayerMode.RemoteReplay:
                     break;
@@ -509,12 +509,12 @@ namespace IPCCommon
                         cc.value = 1;
 
                         ErrorCode ec = IPCSDK.RealCaptureControl(_ipc, cc);
-                        return ec == ErrorCode.ERROR_SUCCESS;
+                        return ec == ErrorCode.Succeed;
                     }
                 case PlayerMode.RemoteReplay:
                     {
                         ErrorCode ec = IPCSDK.ReplayCapture(_ipc, fileName);
-                        return ec == ErrorCode.ERROR_SUCCESS;
+                        return ec == ErrorCode.Succeed;
                     }
                 case PlayerMode.None:
                 default:
@@ -534,7 +534,7 @@ namespace IPCCommon
                         rc.value = enable ? 1 : 0;
 
                         ErrorCode ec = IPCSDK.RealRecordControl(_ipc, rc, enable);
-                        if (ec != ErrorCode.ERROR_SUCCESS)
+                        if (ec != ErrorCode.Succeed)
                         {
                             // 开始录像失败
                             if (enable)
@@ -565,7 +565,7 @@ namespace IPCCommon
 
                         ErrorCode ec = IPCSDK.ReplayRecord(_ipc, rc);
 
-                        if (ec != ErrorCode.ERROR_SUCCESS)
+                        if (ec != ErrorCode.Succeed)
                         {
                             StaticRes.PrintMsg(this, LangMng.StrDictPublic["msgStartLocalRecordFailed"],
                                 false);
@@ -645,7 +645,7 @@ namespace IPCCommon
             _ipc = ipc;
 
             ErrorCode ec = IPCSDK.OpenVideo(ipc, CtrlHandle);
-            if (ec == ErrorCode.ERROR_SUCCESS)
+            if (ec == ErrorCode.Succeed)
             {
                 // Records on the camera which cell shows it live, using this cell's ID.
                 ipc.LiveViewPlayerIndex = ID;
@@ -672,7 +672,7 @@ namespace IPCCommon
 
             #endregion
 
-            return ec == ErrorCode.ERROR_SUCCESS;
+            return ec == ErrorCode.Succeed;
         }
 
         /// <summary>
@@ -708,7 +708,7 @@ namespace IPCCommon
                     ErrorCode ec = IPCSDK.ReplayStop(_ipc);
                     // If the replay cannot be stopped, _mode and _ipc are kept. The cell still
                     // counts as replaying, and a later StopPlay tries again.
-                    if (ec == ErrorCode.ERROR_SUCCESS)
+                    if (ec == ErrorCode.Succeed)
                     {
                         SetTitle("", Color.Silver);
                         _ipc.Playing = false;
@@ -737,7 +737,7 @@ namespace IPCCommon
 
             _replayFileName = Path.GetFileName(file.filename);
             ErrorCode ec = IPCSDK.ReplayStart(ipc, pnlVideo.Handle, file);
-            if (ec != ErrorCode.ERROR_SUCCESS)
+            if (ec != ErrorCode.Succeed)
             {
                 SetTitle(LangMng.StrDictPublic["msgVideoRequestFailed"], Color.Red);
                 return false;
@@ -767,7 +767,7 @@ namespace IPCCommon
             };
 
             ErrorCode ec = IPCSDK.DisplayZoom(XDisplayZoom);
-            if (ec != ErrorCode.ERROR_SUCCESS)
+            if (ec != ErrorCode.Succeed)
             {
                 SetTitle(LangMng.StrDictPublic["msgVideoRequestFailed"], Color.Red);
                 return 0;

@@ -32,7 +32,7 @@ namespace IPCDriver
 
 	/// <summary>
 	/// Grouped by high byte: 0x0xx for general errors, 0x1xx for login and 0x2xx for business
-	/// state. Unknow is 0xff and sits inside the general group.
+	/// state. Unknown is 0xff and sits inside the general group.
 	/// </summary>
 	public enum ErrorCode {
 		Succeed = 0,
@@ -43,9 +43,7 @@ namespace IPCDriver
         Device_Unlogin=0x101,///< device is unlogined
         Business_Same=0x201,///< business have been started
         Business_UnStart=0x202,///< business is unstarted
-		Unknow=0xff,///< Unknow error
-		NoError = Succeed, ERROR_SUCCESS = Succeed, SUCCESS = Succeed,///< 客户端使用的成功别名
-		Unknown = Unknow,
+		Unknown=0xff,///< Unknown error
 	};
 
 	public enum E_Event_Code {

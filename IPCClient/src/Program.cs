@@ -52,7 +52,7 @@ namespace IPCClient
             // Brivilio 驱动只在录像根目录已存在时录到那里，否则录到 c:\。
             Directory.CreateDirectory(((XmlInit)new XmlInit().Deserialize(initFile)).record.root);
             ErrorCode initResult = IPCSDK.Init(initFile, IPCProvider.HJ);
-            if (initResult != ErrorCode.NoError)
+            if (initResult != ErrorCode.Succeed)
             {
                 MsgBox.Error("SDK 初始化失败：" + initResult);
             }
