@@ -407,7 +407,7 @@ namespace IPCCommon
                 var cfg = default(XmlChannel);
                 // The body arrives either as an XML document or as text, and each form needs its
                 // own deserializer.
-                if (bodyXmlType == XmlDataType.XML_DATA)
+                if (bodyXmlType == XmlDataType.XML_File)
                 {
                     cfg = StaticRes.Deserialize<XmlChannel>(bodyxml);
                 }

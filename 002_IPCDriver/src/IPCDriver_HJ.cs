@@ -343,6 +343,5 @@ namespace IPCDriver
     {
         XML_File = 1,
         XML_Stream = 2,
-        XML_DATA = XML_File,
     }
 }
