@@ -41,12 +41,12 @@ namespace IPCDriver.brivilio
              downloadError,
              downloadSuccess,
              Stop,
-             puse
+             pause
         }
         private DownloadStatus bDownloadStatus = DownloadStatus.none;
 
         private System.Windows.Forms.Timer PlayPosTimer = new System.Windows.Forms.Timer();
-        public string CureDownFileName = "";
+        public string CurDownFileName = "";
         public string FilePath = "";
         /// <summary>
         /// Builds the id that tags both SDK callbacks and keys this download in DownloadDataPool.
@@ -132,7 +132,7 @@ namespace IPCDriver.brivilio
             // already counted.
             playParam.pos = PlaySize;
             playParam.szFilename = oXmlDownloadRecord.filename;
-            CureDownFileName = oXmlDownloadRecord.filename;
+            CurDownFileName = oXmlDownloadRecord.filename;
            
             playParam.mode = 4; // 0 - real 1 - event 2 - time 3 - file 4_file_speed
 
@@ -169,14 +169,14 @@ namespace IPCDriver.brivilio
             {
                 // Set first, so data that still arrives is not written into the closed writer.
                 bDownloadStatus = DownloadStatus.Stop;
-                // The stop command must go out before CureDownFileName is cleared, because
+                // The stop command must go out before CurDownFileName is cleared, because
                 // StopConnect sends it only when the name is set. The connection made in the
                 // constructor is then closed and destroyed.
                 StopConnect();
                 Cam360SDK.device_net_work_stop((int)UserId);
                 Cam360SDK.device_net_work_destroyInstance(UserId);
                 PlayPosTimer.Stop();
-                CureDownFileName = "";
+                CurDownFileName = "";
                 FileTotalSize = 0;
                 PlaySize = 0;
                 if (bWriteHost != null)
@@ -191,11 +191,11 @@ namespace IPCDriver.brivilio
         private void StopConnect()
         {
             // An empty name means nothing is playing, so no stop command is sent.
-            if (CureDownFileName != "")
+            if (CurDownFileName != "")
             {
                 CamaraDefine.CameraPlayRecordFile playParam = new CamaraDefine.CameraPlayRecordFile();
                 playParam.pos = 0;
-                playParam.szFilename = CureDownFileName;
+                playParam.szFilename = CurDownFileName;
            
                 // Mode 17 is the stop command for the playback started with mode 4.
                 playParam.mode = 17; // m_Stop_Play 0 - real 1 - event 2 - time 3 - file 4_file_speed
@@ -283,7 +283,7 @@ namespace IPCDriver.brivilio
                 {
                     return;
                 }
-                byte[] fream_data = new byte[packetData.head.len];
+                byte[] frameData = new byte[packetData.head.len];
 
                 // The timestamp is in milliseconds: seconds × 1000 + ms. For example, 12 s and 345
                 // ms give 12345. The uint wraps after about 49.7 days.
@@ -299,11 +299,11 @@ namespace IPCDriver.brivilio
                 }
 
 
-                System.Array.Copy(packetData.frameBuf, 0, fream_data, 0, fream_data.Length);
+                System.Array.Copy(packetData.frameBuf, 0, frameData, 0, frameData.Length);
 
                 if (bWriteHost != null)
                 {
-                    bWriteHost.WriteVideoData(fream_data, type, dwTimeStamp);
+                    bWriteHost.WriteVideoData(frameData, type, dwTimeStamp);
                 }
             }
             catch (Exception ex)

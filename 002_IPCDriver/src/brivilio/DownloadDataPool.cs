@@ -101,7 +101,7 @@ namespace IPCDriver.brivilio
             DownLoad ret = null;
             lock (m_Lock)
             {
-                IEnumerable<DownLoad> query = DownLoadList.Where(m => m.oXmlLogin.deviceid == Did && m.CureDownFileName == fileName);
+                IEnumerable<DownLoad> query = DownLoadList.Where(m => m.oXmlLogin.deviceid == Did && m.CurDownFileName == fileName);
                 if (query != null && query.Count() > 0)
                 {
                     ret = query.First();

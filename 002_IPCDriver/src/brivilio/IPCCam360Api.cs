@@ -82,8 +82,8 @@ namespace IPCDriver.brivilio
             {
                 // A device already logged in, or in the middle of the account check, is not logged
                 // in again, so repeated calls are harmless.
-                if (oRealVideo.CureConnectStatus == RealVideo.ConnetcStatus.NET_EVENT_CONNECTED ||
-                    oRealVideo.CureConnectStatus == RealVideo.ConnetcStatus.NET_EVENT_CHECK_ACCOUNT)
+                if (oRealVideo.CurConnectStatus == RealVideo.ConnectStatus.NET_EVENT_CONNECTED ||
+                    oRealVideo.CurConnectStatus == RealVideo.ConnectStatus.NET_EVENT_CHECK_ACCOUNT)
                 {
                     return 0;
                 }
@@ -260,7 +260,7 @@ namespace IPCDriver.brivilio
             RealVideo oRealVideo = RealVideoDataPool.GetRealVideo(headXml.deviceid);
             if (oRealVideo != null)
             {
-                // Format does nothing. Get, Set, Reboot and Reset are all routed to GeteviceParam,
+                // Format does nothing. Get, Set, Reboot and Reset are all routed to GetDeviceParam,
                 // so that method has to tell them apart using headXml.
                 switch ((DeviceControlType)headXml.type)
                 {
@@ -270,16 +270,16 @@ namespace IPCDriver.brivilio
                         oRealVideo.PtzControlDevice(headXml,bodyXml);
                         break;
                    case DeviceControlType.E_DeviceControl_Code_Get_Parameter:
-                       oRealVideo.GeteviceParam(headXml, bodyXml);
+                       oRealVideo.GetDeviceParam(headXml, bodyXml);
                         break;
                    case DeviceControlType.E_DeviceControl_Code_Set_Parameter:
-                       oRealVideo.GeteviceParam(headXml, bodyXml);
+                       oRealVideo.GetDeviceParam(headXml, bodyXml);
                         break;
                    case DeviceControlType.E_DeviceControl_Code_Reboot:
-                       oRealVideo.GeteviceParam(headXml, bodyXml);
+                       oRealVideo.GetDeviceParam(headXml, bodyXml);
                         break;
                    case DeviceControlType.E_DeviceControl_Code_Reset:
-                       oRealVideo.GeteviceParam(headXml, bodyXml);
+                       oRealVideo.GetDeviceParam(headXml, bodyXml);
                         break;
                     default:
                         break;

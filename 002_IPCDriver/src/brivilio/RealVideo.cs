@@ -18,10 +18,10 @@ namespace IPCDriver.brivilio
     public class RealVideo
     {
         /// <summary>
-        /// Status values kept in CureConnectStatus; DoEventCallBack sets them from the SDK event
+        /// Status values kept in CurConnectStatus; DoEventCallBack sets them from the SDK event
         /// codes.
         /// </summary>
-        public enum ConnetcStatus
+        public enum ConnectStatus
         {
             NET_EVENT_CONNECTTING = 0,
             NET_EVENT_CONNECTED = 100,
@@ -58,7 +58,7 @@ namespace IPCDriver.brivilio
         public uint talkid;//对讲服务ID
         public XmlLogin oXmlLogin;
 
-        public RealVideo.ConnetcStatus CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CONNECTTING;
+        public RealVideo.ConnectStatus CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CONNECTTING;
         //绑定各种回调////////////////////////////////////////////////
         EventCallbackHandler bEventCallbackHandler;//事件回调
         /// <summary>
@@ -155,7 +155,7 @@ namespace IPCDriver.brivilio
         public int IPCClient_API_Logout(XmlLogout xml)
         {
             Cam360SDK.device_net_work_stop((int)userid);
-            CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_DISCONNECT;
+            CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_DISCONNECT;
             return 0;
         }
         /// <summary>
@@ -234,10 +234,10 @@ namespace IPCDriver.brivilio
 
                 XmlNode nPackTime = xmlDoc.SelectSingleNode("config/record/package/time");
                 // Every field falls back to its default when the node text is not a valid number.
-                UInt32 nReocrdTimeLen = 3000;
-                if (!UInt32.TryParse(nPackTime.InnerText, out nReocrdTimeLen))
+                UInt32 nRecordTimeLen = 3000;
+                if (!UInt32.TryParse(nPackTime.InnerText, out nRecordTimeLen))
                 {
-                    nReocrdTimeLen = 3000;
+                    nRecordTimeLen = 3000;
                 }
 
                 XmlNode nPackSize = xmlDoc.SelectSingleNode("config/record/package/size");
@@ -265,7 +265,7 @@ namespace IPCDriver.brivilio
                 //默认调用录像文件分卷方案1，文件路径和录像信息保存和SDK内部
                 info_t.recordCover = nRecordCover;
                 info_t.recordFileLen = nRecordFileLen;
-                info_t.recordTimeLen = nReocrdTimeLen;
+                info_t.recordTimeLen = nRecordTimeLen;
                 // The device id becomes the recording name.
                 info_t.szName = xml.deviceid;
                 info_t.reservedDiskSpace = nReservedDiskSpace;
@@ -484,7 +484,7 @@ namespace IPCDriver.brivilio
 
 
         //获取参数
-        public int GeteviceParam(XmlControlDevice headXml, string bodyXml)
+        public int GetDeviceParam(XmlControlDevice headXml, string bodyXml)
         {
             if (userid >= 0)
             {
@@ -928,43 +928,43 @@ namespace IPCDriver.brivilio
             switch (eventType)
             {
                 case (UInt16)Msg_t.EVENT_CONNECTTING:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CONNECTTING;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CONNECTTING;
                     EventCode = E_Event_Code.Device_Connect_Processing;
                     break;
                 case (UInt16)Msg_t.EVENT_CONNECTED:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CONNECTED;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CONNECTED;
                     EventCode = E_Event_Code.Device_Connect_Succeed;
                     break;
                 case (UInt16)Msg_t.EVENT_CONNECT_ERROR:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CONNECT_ERROR;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CONNECT_ERROR;
                     EventCode = E_Event_Code.Device_Connect_Failed;
                     break;
                 case (UInt16)Msg_t.EVENT_ERROR_USER_PWD:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_ERROR_USER_PWD;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_ERROR_USER_PWD;
                     EventCode = E_Event_Code.Device_Password_Invalid;
                     break;
                 case (UInt16)Msg_t.EVENT_ERROR_MAX_USER:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_ERROR_MAX_USER;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_ERROR_MAX_USER;
                     EventCode = E_Event_Code.Device_User_Limited;
                     break;
                 case (UInt16)Msg_t.EVENT_ERROR_INVALID_ID:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_ERROR_INVALID_ID;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_ERROR_INVALID_ID;
                     EventCode = E_Event_Code.Device_ID_Error;
                     break;
                 case (UInt16)Msg_t.EVENT_P2P_NOT_ON_LINE:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_P2P_NOT_ON_LINE;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_P2P_NOT_ON_LINE;
                     EventCode = E_Event_Code.Device_OffLine;
                     break;
                 case (UInt16)Msg_t.EVENT_CONNECT_TIMEOUT:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CONNECT_TIMEOUT;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CONNECT_TIMEOUT;
                     EventCode = E_Event_Code.Device_Connect_Timeout;
                     break;
                 case (UInt16)Msg_t.EVENT_DISCONNECT:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_DISCONNECT;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_DISCONNECT;
                     EventCode = E_Event_Code.Device_OffLine;
                     break;
                 case (UInt16)Msg_t.EVENT_CHECK_ACCOUNT:
-                    CureConnectStatus = RealVideo.ConnetcStatus.NET_EVENT_CHECK_ACCOUNT;
+                    CurConnectStatus = RealVideo.ConnectStatus.NET_EVENT_CHECK_ACCOUNT;
                     EventCode = E_Event_Code.Device_Connect_Processing;
                     break;
                 case (UInt16)Msg_t.EVENT_ERROR_STREAM_ID:

@@ -39,16 +39,16 @@ namespace IPCDriver.brivilio
 
             RecordDataPool.Add(this);
 
-            __login_user_info_t _tmp = new __login_user_info_t();
-            _tmp.szDid = oXmlLogin.deviceid;
-            _tmp.szServIp = oXmlLogin.address;
-            _tmp.ServPort = oXmlLogin.port;
-            _tmp.szUser = oXmlLogin.user;
-            _tmp.szPwd = oXmlLogin.password;
+            __login_user_info_t login = new __login_user_info_t();
+            login.szDid = oXmlLogin.deviceid;
+            login.szServIp = oXmlLogin.address;
+            login.ServPort = oXmlLogin.port;
+            login.szUser = oXmlLogin.user;
+            login.szPwd = oXmlLogin.password;
 
             // UserId is replaced by the SDK handle. A negative handle is the SDK's error value, and
             // then no callback is registered.
-            UserId = Cam360SDK.device_net_work_createInstance(_tmp, 1);
+            UserId = Cam360SDK.device_net_work_createInstance(login, 1);
             if ((int)UserId >= 0)
             {
 
@@ -242,7 +242,7 @@ namespace IPCDriver.brivilio
         private UInt32 PlaySize = 0;
         private int ResultPlayPos = 0;
 
-        private String CurePlayFileName = "";
+        private String CurPlayFileName = "";
         /// <summary>
         /// 开始播放录像
         /// </summary>
@@ -258,12 +258,12 @@ namespace IPCDriver.brivilio
             CurrPositionFileTotalSize = (uint)(xml.size * 1024 * 1024);
 
 
-            CamaraDefine.CameraPlayRecordFile sSTRU_SD_RECORD_GetFrameByFrame = new CamaraDefine.CameraPlayRecordFile();
-            sSTRU_SD_RECORD_GetFrameByFrame.pos = 0;
-            sSTRU_SD_RECORD_GetFrameByFrame.szFilename = xml.filename;
+            CamaraDefine.CameraPlayRecordFile playParam = new CamaraDefine.CameraPlayRecordFile();
+            playParam.pos = 0;
+            playParam.szFilename = xml.filename;
 
 
-            CurePlayFileName = xml.filename;
+            CurPlayFileName = xml.filename;
             // open 1 decodes into the given window with playback mode 4. Any other value sends
             // mode 17, the same mode StopRecordPlay sends.
             if (xml.display.open == 1)
@@ -280,18 +280,18 @@ namespace IPCDriver.brivilio
                     Cam360SDK.x_player_setPlayWnd(playId, new IntPtr(xml.display.CtrlHandle));
                     Cam360SDK.x_player_startPlay(playId);
 
-                    sSTRU_SD_RECORD_GetFrameByFrame.mode = 4;
-                    byte[] _bLogin = IPCDriver.Utils.StructToBytes(sSTRU_SD_RECORD_GetFrameByFrame);
-                    Cam360SDK.device_record_playback_control(UserId, _bLogin);
+                    playParam.mode = 4;
+                    byte[] _bPlayInfo = IPCDriver.Utils.StructToBytes(playParam);
+                    Cam360SDK.device_record_playback_control(UserId, _bPlayInfo);
                     PlayPosTimer.Interval = 300;
                     PlayPosTimer.Start();
                 }
             }
             else
             {
-                sSTRU_SD_RECORD_GetFrameByFrame.mode = 17;
-                byte[] _bLogin = IPCDriver.Utils.StructToBytes(sSTRU_SD_RECORD_GetFrameByFrame);
-                Cam360SDK.device_record_playback_control(UserId, _bLogin);
+                playParam.mode = 17;
+                byte[] _bPlayInfo = IPCDriver.Utils.StructToBytes(playParam);
+                Cam360SDK.device_record_playback_control(UserId, _bPlayInfo);
             }
 
 
@@ -307,17 +307,17 @@ namespace IPCDriver.brivilio
 
             // The stop command is sent only when a file was started. The fields below are reset
             // either way.
-            if (CurePlayFileName != "")
+            if (CurPlayFileName != "")
             {
 
 
 
-                CamaraDefine.CameraPlayRecordFile sSTRU_SD_RECORD_GetFrameByFrame = new CamaraDefine.CameraPlayRecordFile();
-                sSTRU_SD_RECORD_GetFrameByFrame.pos = 0;
-                sSTRU_SD_RECORD_GetFrameByFrame.szFilename = CurePlayFileName;
-                sSTRU_SD_RECORD_GetFrameByFrame.mode = 17;
-                byte[] _bLogin = IPCDriver.Utils.StructToBytes(sSTRU_SD_RECORD_GetFrameByFrame);
-                Cam360SDK.device_record_playback_control(UserId, _bLogin);
+                CamaraDefine.CameraPlayRecordFile playParam = new CamaraDefine.CameraPlayRecordFile();
+                playParam.pos = 0;
+                playParam.szFilename = CurPlayFileName;
+                playParam.mode = 17;
+                byte[] _bPlayInfo = IPCDriver.Utils.StructToBytes(playParam);
+                Cam360SDK.device_record_playback_control(UserId, _bPlayInfo);
 
 
                 //释放解码资源
@@ -331,7 +331,7 @@ namespace IPCDriver.brivilio
 
 
             PlayPosTimer.Stop();
-            CurePlayFileName = "";
+            CurPlayFileName = "";
             CurrPositionFileTotalSize = 0;
             PlaySize = 0;
             ResultPlayPos = 0;
