@@ -54,7 +54,7 @@ namespace IPCDriver.MP4Write
           sbr = oAudioINFO.sbr
       });
 
-      VideoAudioHandle = AVRecorder.vcp_start_record(_FilePath, 1, frameRate, (int)_AudioType, aacinfo);
+      VideoAudioHandle = AVRecorder.vcp_start_record(_FilePath, AVRecorder.H264_ID, frameRate, (int)_AudioType, aacinfo);
       // A transcoder handle is created only for PCMA or PCMU. For AAC or None, AudioG711Handle
       // stays IntPtr.Zero.
       if (_AudioType == AudioType.PCMA_ID || _AudioType == AudioType.PCMU_ID)

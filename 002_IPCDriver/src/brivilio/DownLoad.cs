@@ -105,9 +105,9 @@ namespace IPCDriver.brivilio
         private delegate void StartDelegate();
         private void DoConnectBack(ushort eventType, IntPtr userdata)
         {
-            // Only event 0x64 starts the transfer, and only from the none state, so a repeated
-            // event does not start a second playback or writer.
-            if (0x64 == eventType && DownloadStatus.none == bDownloadStatus)
+            // Only the connected event starts the transfer, and only from the none state, so a
+            // repeated event does not start a second playback or writer.
+            if (Cam360SDK.NET_EVENT_CONNECTED == eventType && DownloadStatus.none == bDownloadStatus)
             {
 
                 StartDelegate del = new StartDelegate(DoStart);

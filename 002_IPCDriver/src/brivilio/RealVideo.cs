@@ -171,9 +171,9 @@ namespace IPCDriver.brivilio
                 this.playid = Cam360SDK.x_player_createPlayInstance(0);
                 if (this.playid == 0)
                 {
-                    // 255 tells the host that no play instance could be created; no stream is
+                    // Unknown tells the host that no play instance could be created; no stream is
                     // requested in that case.
-                    return 255;
+                    return (int)ErrorCode.Unknown;
                 }
                 Cam360SDK.x_player_setPlayWnd(playid, fRenderPtrView);
                 Cam360SDK.x_player_startPlay(playid);

@@ -69,9 +69,9 @@ namespace IPCDriver.brivilio
 
         private void DoConnectBack(ushort eventType, IntPtr userdata)
         {
-            // Only event 100 marks the connection as successful. Other codes leave the status
-            // unchanged.
-            if (eventType == 100)
+            // Only the connected event marks the connection as successful. Other codes leave the
+            // status unchanged.
+            if (eventType == Cam360SDK.NET_EVENT_CONNECTED)
             {
                 bRecordStatus = RecordStatus.ConnectSuccess;
             }
@@ -167,17 +167,17 @@ namespace IPCDriver.brivilio
 
                     XmlEventHead _EventHead = new XmlEventHead();
                     _EventHead.deviceid = oXmlLogin.deviceid;
-                    // Event code 784 carries the search result list.
-                    _EventHead.EventCode = 784;
+                    // The file query result event carries the search result list.
+                    _EventHead.EventCode = (int)E_Event_Code.File_Query_Result;
                     string body;
                     lock (ResultRecordFileList)
                     {
                         body = oXmlPositionRecordFileResult.GetXmlText();
                     }
                     OnIPCEventCallbackHandler(_EventHead.GetXmlText(),
-                      2,
+                      (int)XmlDataType.XML_Stream,
                       body,
-                      2, 0, 0);
+                      (int)XmlDataType.XML_Stream, 0, 0);
 
                 }
                 SearchTimer.Stop();
@@ -274,8 +274,8 @@ namespace IPCDriver.brivilio
                     playId = Cam360SDK.x_player_createPlayInstance(0);
                     if (playId == 0)
                     {
-                        // 255 reports that no player instance could be created.
-                        return 255;
+                        // Unknown reports that no player instance could be created.
+                        return (int)ErrorCode.Unknown;
                     }
                     Cam360SDK.x_player_setPlayWnd(playId, new IntPtr(xml.display.CtrlHandle));
                     Cam360SDK.x_player_startPlay(playId);
