@@ -116,7 +116,7 @@ namespace IPCDriver
             {
                 // The user data values are always 0, so the handler cannot tell callers apart by
                 // them.
-                IPCClient_API_SetEventCallback(eventCallback, (int)0, (int)0);
+                IPCClient_API_SetEventCallback(eventCallback, 0, 0);
             }
             return code;
             
@@ -271,7 +271,6 @@ namespace IPCDriver
 
         public override ErrorCode DownloadFile(XmlDownloadRecord xml, ReplayPositionCallback callback)
         {
-            var text = xml.GetXmlText();
             // The callback receives 0 for both user data values.
             int nResult = IPCClient_API_DownloadFile(xml.GetXmlText(), XmlDataType.XML_Stream, callback, 0, 0);
             ErrorCode code = (ErrorCode)nResult;

@@ -52,12 +52,10 @@ namespace IPCDriver
 
         public static T Deserialize<T>(string xmlFile) where T : class 
         {
-            XmlSerializer xs = null;
-            Stream stream = null;
             T entity = default(T);
 
-            xs = new XmlSerializer(typeof(T));
-            stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+            XmlSerializer xs = new XmlSerializer(typeof(T));
+            Stream stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             try
             {
                 entity = xs.Deserialize(stream) as T;
@@ -77,15 +75,11 @@ namespace IPCDriver
             if (xmlText == "")
                 return null;
 
-            XmlSerializer xs = null;
-            Stream stream = null;
-            T entity= default(T);
-            
-            xs = new XmlSerializer(typeof (T));
+            XmlSerializer xs = new XmlSerializer(typeof (T));
             // The text is encoded as UTF-8 before parsing, so an XML declaration naming another
             // encoding does not match these bytes.
-            stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xmlText));
-            entity = xs.Deserialize(stream) as T;
+            Stream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xmlText));
+            T entity = xs.Deserialize(stream) as T;
 
             return entity;
         }
@@ -94,11 +88,7 @@ namespace IPCDriver
         /// </summary>
         public static Stream Deserialize2<T>(string xmlFile, T objType) where T : class 
         {
-            Stream stream = null;
-            XmlSerializer xs = null;
-           
-            xs = new XmlSerializer(typeof(T));
-            stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+            Stream stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             return stream;
         }
     }

@@ -243,13 +243,10 @@ namespace IPCDriver.brivilio
                     XmlReplayProgress oXml = new XmlReplayProgress();
                     oXml.deviceid = oXmlLogin.deviceid;
                     oXml.position = percent;
-                    if (progressCallback != null)
+                    string ret = oXml.GetXmlText();
+                    if (ret != "" && ret != null)
                     {
-                        string ret = oXml.GetXmlText();
-                        if (ret != "" && ret != null)
-                        {
-                            progressCallback(ret, XmlDataType.XML_Stream, 0, 0);
-                        }
+                        progressCallback(ret, XmlDataType.XML_Stream, 0, 0);
                     }
                 }
             }

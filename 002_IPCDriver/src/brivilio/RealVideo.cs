@@ -362,8 +362,7 @@ namespace IPCDriver.brivilio
                     break;
                 case PTZActionType.PreSet:
                     {
-                        Xml.XmlPTZ xmlPTZPreset = new Xml.XmlPTZ();
-                        xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
+                        Xml.XmlPTZ xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
                         // The preset code is SpeedX + 30 rounded down to an even number. For
                         // example, SpeedX 3 gives 33, which is sent as 32, and SpeedX 4 gives 34.
                         if (((xmlPTZPreset.SpeedX + 30) % 2) == 0)
@@ -378,8 +377,7 @@ namespace IPCDriver.brivilio
                     break;
                 case PTZActionType.MoveToPrePos:
                     {
-                        Xml.XmlPTZ xmlPTZPreset = new Xml.XmlPTZ();
-                        xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
+                        Xml.XmlPTZ xmlPTZPreset = StaticRes.DeserializeFromText<Xml.XmlPTZ>(bodyXml);
                         if (((xmlPTZPreset.SpeedX + 30) % 2) == 0)//若预设位为奇数，则停止预设否则直接调用预置点
                         {
                             nPTZCmd = xmlPTZPreset.SpeedX + 30 + 1;
@@ -734,8 +732,7 @@ namespace IPCDriver.brivilio
                             // The alarm schedule needs seven entries, Sunday first. Each day's
                             // hour mask (value4) is split into the three 8-hour fields the device
                             // uses.
-                            int[] vals;
-                            vals = SplitScheduleTime(oXmlAlarm.schedulelist.schedulelist[0].value4, oXmlAlarm.schedulelist.schedulelist[0].value1, oXmlAlarm.schedulelist.schedulelist[0].value2, oXmlAlarm.schedulelist.schedulelist[0].value3);
+                            int[] vals = SplitScheduleTime(oXmlAlarm.schedulelist.schedulelist[0].value4, oXmlAlarm.schedulelist.schedulelist[0].value1, oXmlAlarm.schedulelist.schedulelist[0].value2, oXmlAlarm.schedulelist.schedulelist[0].value3);
                             sALARM_PARAMS.schedule_sun_0 = vals[0];
                             sALARM_PARAMS.schedule_sun_1 = vals[1];
                             sALARM_PARAMS.schedule_sun_2 = vals[2];
@@ -793,8 +790,7 @@ namespace IPCDriver.brivilio
                             sRECORDSCH_PARAMS.sdcard_status = oXmlRecord.sd.status;
                             sRECORDSCH_PARAMS.time_schedule_enable = oXmlRecord.schedulelist.enable;
                             // Same seven-day layout, Sunday first, as the alarm schedule.
-                            int[] vals;
-                            vals = SplitScheduleTime(oXmlRecord.schedulelist.schedulelist[0].value4, oXmlRecord.schedulelist.schedulelist[0].value1, oXmlRecord.schedulelist.schedulelist[0].value2, oXmlRecord.schedulelist.schedulelist[0].value3);
+                            int[] vals = SplitScheduleTime(oXmlRecord.schedulelist.schedulelist[0].value4, oXmlRecord.schedulelist.schedulelist[0].value1, oXmlRecord.schedulelist.schedulelist[0].value2, oXmlRecord.schedulelist.schedulelist[0].value3);
                             sRECORDSCH_PARAMS.schedule_sun_0 = vals[0];
                             sRECORDSCH_PARAMS.schedule_sun_1 = vals[1];
                             sRECORDSCH_PARAMS.schedule_sun_2 = vals[2];
@@ -849,8 +845,7 @@ namespace IPCDriver.brivilio
                             // parameter 5. An unparsable body returns without sending anything.
                             nCmdSend = (int)DeviceParam.SET_CAMERA_PARAMS;
                             STRU_CAMERA_CONTROL stru = new STRU_CAMERA_CONTROL();
-                            XmlChannel xml = new XmlChannel();
-                            xml = StaticRes.DeserializeFromText<XmlChannel>(bodyXml);
+                            XmlChannel xml = StaticRes.DeserializeFromText<XmlChannel>(bodyXml);
                             if (xml == null)
                             {
                                 return 0;
@@ -1091,9 +1086,7 @@ namespace IPCDriver.brivilio
                             oXmlRecord.schedulelist = new AlarmScheduleList();
                             oXmlRecord.schedulelist.enable = oSTRU_RECORDSCH_PARAMS.time_schedule_enable;
                             oXmlRecord.schedulelist.schedulelist = new List<AlarmSchedule>();
-                            AlarmSchedule isp;
-
-                            isp = new AlarmSchedule();
+                            AlarmSchedule isp = new AlarmSchedule();
                             isp.value1 = oSTRU_RECORDSCH_PARAMS.schedule_sun_0;
                             isp.value2 = oSTRU_RECORDSCH_PARAMS.schedule_sun_1;
                             isp.value3 = oSTRU_RECORDSCH_PARAMS.schedule_sun_2;
@@ -1173,9 +1166,7 @@ namespace IPCDriver.brivilio
                             oXmlAlarm.schedulelist = new AlarmScheduleList();
                             oXmlAlarm.schedulelist.enable = oSTRU_ALARM_PARAMS.schedule_enable;
                             oXmlAlarm.schedulelist.schedulelist = new List<AlarmSchedule>();
-                            AlarmSchedule isp;
-
-                            isp = new AlarmSchedule();
+                            AlarmSchedule isp = new AlarmSchedule();
                             isp.value1 = oSTRU_ALARM_PARAMS.schedule_sun_0;
                             isp.value2 = oSTRU_ALARM_PARAMS.schedule_sun_1;
                             isp.value3 = oSTRU_ALARM_PARAMS.schedule_sun_2;
@@ -1343,8 +1334,7 @@ namespace IPCDriver.brivilio
                             CamaraDefine.STRU_USER_INFO oSTRU_USER_INFO = Utils.MarshalPtrToStruct<CamaraDefine.STRU_USER_INFO>(pszMessage);
                             eDeviceConfigType = DeviceConfigType.User;
                             XmlUser oXmlUser = new XmlUser();
-                            DeviceUser user;
-                            user = new DeviceUser();
+                            DeviceUser user = new DeviceUser();
                             // Reversed order that matches the set path, so user3 becomes list
                             // entry 0.
                             user.name = oSTRU_USER_INFO.user3;
@@ -1421,16 +1411,14 @@ namespace IPCDriver.brivilio
                     default:
                         break;
                 }
-                {
-                    XmlEventHead oXmlEventHead = new XmlEventHead();
-                    oXmlEventHead.deviceid = oXmlLogin.deviceid;
-                    oXmlEventHead.EventCode = (int)E_Event_Code.Config_Get;
-                    oXmlEventHead.data = new EventHeadData();
-                    oXmlEventHead.data.type = (int)eDeviceConfigType;
-                    // This overload raises the event asynchronously, so the SDK callback returns
-                    // without waiting for the host.
-                    FireIPCEventCallbackHandler(oXmlEventHead, body);
-                }
+                XmlEventHead oXmlEventHead = new XmlEventHead();
+                oXmlEventHead.deviceid = oXmlLogin.deviceid;
+                oXmlEventHead.EventCode = (int)E_Event_Code.Config_Get;
+                oXmlEventHead.data = new EventHeadData();
+                oXmlEventHead.data.type = (int)eDeviceConfigType;
+                // This overload raises the event asynchronously, so the SDK callback returns
+                // without waiting for the host.
+                FireIPCEventCallbackHandler(oXmlEventHead, body);
             }
             catch (Exception)
             {
@@ -1483,10 +1471,8 @@ namespace IPCDriver.brivilio
         /// </summary>
         private void FireIPCEventCallbackHandler(XmlEventHead oXmlEventHead, string XmlBody)
         {
-            {
-                FireIPCEventCallbackHandlerDelegate d = FireIPCEventCallbackHandler;
-                d.BeginInvoke(oXmlEventHead.GetXmlText(), (int)XmlDataType.XML_Stream, XmlBody, (int)XmlDataType.XML_Stream, 0, 0, null, null);
-            }
+            FireIPCEventCallbackHandlerDelegate d = FireIPCEventCallbackHandler;
+            d.BeginInvoke(oXmlEventHead.GetXmlText(), (int)XmlDataType.XML_Stream, XmlBody, (int)XmlDataType.XML_Stream, 0, 0, null, null);
         }
 
         private void FireIPCEventCallbackHandler(string head, int headType, string body, int bodyDataType, int nUserData1, int nUserData2)

@@ -27,7 +27,7 @@ namespace IPCDriver.brivilio
             // add, so two concurrent Adds for the same device leave one session.
             lock (m_Lock)
             {
-                Remove(oRealVideo.oXmlLogin.deviceid); ;
+                Remove(oRealVideo.oXmlLogin.deviceid);
                 if (!RealVideoList.Contains(oRealVideo))
                 {
                     RealVideoList.Add(oRealVideo);

@@ -355,11 +355,8 @@ namespace IPCDriver.brivilio
                 XmlReplayProgress oXmlReplayProgress = new XmlReplayProgress();
                 oXmlReplayProgress.deviceid = oXmlLogin.deviceid;
                 oXmlReplayProgress.position = nPosCalc;
-                if (this.progressCallback != null)
-                {
-                    //发送回调函数
-                    progressCallback(oXmlReplayProgress.GetXmlText(), XmlDataType.XML_Stream, 0, 0);
-                }
+                //发送回调函数
+                progressCallback(oXmlReplayProgress.GetXmlText(), XmlDataType.XML_Stream, 0, 0);
             }
         }
 
@@ -400,8 +397,7 @@ namespace IPCDriver.brivilio
                 // Used when the configured root directory does not exist.
                 string path = @"c:\";
 
-                XmlNode node = null;
-                node = _xml.SelectSingleNode("config/record/root");
+                XmlNode node = _xml.SelectSingleNode("config/record/root");
                 if (Directory.Exists(node.InnerText)) 
                 {
                     path = node.InnerText;
