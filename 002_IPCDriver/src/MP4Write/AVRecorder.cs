@@ -9,6 +9,10 @@ namespace IPCDriver.MP4Write
     /// </summary>
     public class AVRecorder
     {
+        /// <summary>
+        /// Media type and codec identifiers passed as plain ints to the native calls; their values
+        /// must match the native library.
+        /// </summary>
         public const int TM_MEDIA_AUDIO = 0;
         public const int TM_MEDIA_VIDEO = 1;
         public const int H264_ID = 1;
@@ -17,10 +21,6 @@ namespace IPCDriver.MP4Write
         public const int AAC_ID = 4;
         public const int PCMA_ID = 5;
         public const int PCMU_ID = 6;
-        /// <summary>
-        /// Media type and codec identifiers passed as plain ints to the native calls; their values
-        /// must match the native library.
-        /// </summary>
         public const int MAX_STREAM_NUM = 2;
         /// <summary>
         /// Relative path, so the DLL is looked up under a "brivilio" folder in the normal DLL
