@@ -14,7 +14,7 @@ namespace IPCDriver.Xml
         /// <summary>
         /// 设备ID
         /// </summary>
-        private string _deivceid;
+        private string _deviceid;
         
         /// <summary>
         /// 开始时间
@@ -39,8 +39,8 @@ namespace IPCDriver.Xml
 
         public string deviceid
         {
-            get { return _deivceid; }
-            set { _deivceid = value; }
+            get { return _deviceid; }
+            set { _deviceid = value; }
         }
 
         public string start
