@@ -13,7 +13,7 @@ namespace IPCDriver
 	//录像文件类型
 	public enum RecordFileType 
 	{
-		RecordTypeUnknow = 0,		
+		RecordTypeUnknown = 0,		
 		RecordTypeTiming = 0x01,	
 		RecordTypeIO = 0x02,		
 		RecordTypeMoving = 0x04,
