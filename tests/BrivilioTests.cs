@@ -33,7 +33,7 @@ namespace IPCTests
             _p.Form.VideoPanel.StopAll();
             Assert.True(_p.Form.VideoPanel.StartRealVideo(Back));
             var cell = _p.Form.VideoPanel.GetCellByIPC(Back);
-            _p.Form.VideoPanel.SelecteCell(cell);
+            _p.Form.VideoPanel.SelectCell(cell);
             return cell;
         }
 

@@ -250,7 +250,7 @@ namespace IPCTests
             _p.ToolItem("btniFullScr").PerformClick();
             Assert.True(panel.IsFullScr);
             Assert.IsNotType<FrmMain>(panel.FindForm());
-            panel.FullSrcExit();
+            panel.FullScrExit();
             Assert.False(panel.IsFullScr);
             Assert.IsType<FrmMain>(panel.FindForm());
             Assert.Equal(bounds, panel.Bounds);
@@ -258,7 +258,7 @@ namespace IPCTests
             // A camera opened after fewer windows hid the selected cell plays in a cell on screen.
             ProgramFixture.WaitFor(() => _p.Camera("HJ01").Connected);
             panel.StopAll();
-            panel.SelecteCell(8);
+            panel.SelectCell(8);
             menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "4").PerformClick();
             Assert.True(panel.StartRealVideo(_p.Camera("HJ01")));
             Assert.Contains(panel.GetCellByIPC(_p.Camera("HJ01")), container.Controls.Cast<Control>());
@@ -333,7 +333,7 @@ namespace IPCTests
             var panel = _p.Form.VideoPanel;
             panel.StopAll();
             panel.WindowSplit(new WinConfig.WinConfig().Load(Path.Combine(TestFiles.AppPath, "res", "winconfig", "64.xml")));
-            panel.SelecteCell(panel.Cells.Last(c => c.IPC == null));
+            panel.SelectCell(panel.Cells.Last(c => c.IPC == null));
             ShowSettings();
             ProgramFixture.Find<Button>(_p.Form.VideoSetting, "btnGet").PerformClick();
             Assert.True(ProgramFixture.WaitFor(() => Said("请先选择一个视频窗口！")));
@@ -358,7 +358,7 @@ namespace IPCTests
             _p.Form.VideoPanel.StopAll();
             Assert.True(_p.Form.VideoPanel.StartRealVideo(_p.Camera("HJ01")));
             var cell = _p.Form.VideoPanel.GetCellByIPC(_p.Camera("HJ01"));
-            _p.Form.VideoPanel.SelecteCell(cell);
+            _p.Form.VideoPanel.SelectCell(cell);
             return cell;
         }
 

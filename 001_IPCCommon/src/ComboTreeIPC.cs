@@ -147,21 +147,21 @@ namespace IPCCommon
             List<IPC> cams = IPCMng.IPCs.FindAll(ipc => ipc.Entity.GroupID == -1);
             for (int n = 0; n < cams.Count; ++n)
             {
-                MyNode ivuNode = new MyNode();
-                ivuNode.Text = cams[n].Entity.Namex;
-                ivuNode.Tag = cams[n];
-                ivuNode.NodeType = NodeType.IPC;
+                MyNode deviceNode = new MyNode();
+                deviceNode.Text = cams[n].Entity.Namex;
+                deviceNode.Tag = cams[n];
+                deviceNode.NodeType = NodeType.IPC;
                 // The initial icon comes from Connected, while later updates come from Status, so
                 // the two can differ.
-                ivuNode.Image = cams[n].Connected ? Resources.CameraNomal : Resources.CameraOffline;
+                deviceNode.Image = cams[n].Connected ? Resources.CameraNomal : Resources.CameraOffline;
 
-                Nodes.Add(ivuNode);
+                Nodes.Add(deviceNode);
 
                 if (!_deviceNodes.ContainsKey(cams[n].GUID))
                 {
                     _deviceNodes.Add(cams[n].GUID, new List<MyNode>());
                 }
-                _deviceNodes[cams[n].GUID].Add(ivuNode);
+                _deviceNodes[cams[n].GUID].Add(deviceNode);
             }
         }
 

@@ -259,7 +259,7 @@ namespace IPCCommon
         /// <summary>
         /// Zero is the default value for an unset module type.
         /// </summary>
-        Unknow = 0,
+        Unknown = 0,
         Video,
         Config,
         LocRes,

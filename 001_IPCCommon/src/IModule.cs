@@ -22,7 +22,7 @@ namespace IPCCommon
 
 
         //功能开发者自己定义指令内容及传入参数
-        public virtual void ExcuteOrder(ModuleOrder order, object arg)
+        public virtual void ExecuteOrder(ModuleOrder order, object arg)
         {
           
         }

@@ -26,7 +26,7 @@ namespace IPCCommon
         /// </summary>
         public Dictionary<string, string> StrDict
         {
-            get { return LangMng.GetStringResurce(LangDictKey); }
+            get { return LangMng.GetStringResource(LangDictKey); }
         }
 
         protected virtual void Lang_Changing(object sender, EventArgs arg)

@@ -47,7 +47,7 @@ namespace IPCCommon
         public UCIPCTree()
         {
             InitializeComponent();
-            advTreeIPC.AfterCheck += new AdvTreeCellEventHandler(advTree1_AfterCheck);
+            advTreeIPC.AfterCheck += new AdvTreeCellEventHandler(advTreeIPC_AfterCheck);
             advTreeIPC.AfterNodeSelect += new AdvTreeNodeEventHandler(advTreeIPC_AfterNodeSelect);
             // Static events, so the control hears about every camera. The handlers cast the sender
             // to IPC.
@@ -98,7 +98,7 @@ namespace IPCCommon
             }
         }
 
-        void advTree1_AfterCheck(object sender, AdvTreeCellEventArgs e)
+        void advTreeIPC_AfterCheck(object sender, AdvTreeCellEventArgs e)
         {
             // Only the direct children of a group are set to the group's checked state.
             if (((MyNode)e.Cell.Parent).NodeType == NodeType.IPCGroup)

@@ -23,7 +23,7 @@ namespace IPCCommon
         private IntPtr _videoPnlHandle = IntPtr.Zero;
         private string _replayFileName = "";
         private bool _recording;    // 是否正在本地录像
-        private bool _isFullSrc;
+        private bool _isFullScr;
         private bool _sounded;
         private IPCForm frmPTZ;
 
@@ -89,10 +89,10 @@ namespace IPCCommon
             get { return _recording; }
         }
 
-        public bool IsFullSrc
+        public bool IsFullScr
         {
-            get { return _isFullSrc; }
-            set { _isFullSrc = value; }
+            get { return _isFullScr; }
+            set { _isFullScr = value; }
         }
 
         public bool Sounded
@@ -175,11 +175,11 @@ namespace IPCCommon
         private void pnlVideo_DragDrop(object sender, DragEventArgs e)
         {
             MyNode tn = (MyNode)e.Data.GetData("treeNode");
-            IPC Node = tn.Tag as IPC;
+            IPC ipc = tn.Tag as IPC;
 
             if (RequestStartRealVideo != null)
             {
-                RequestStartRealVideo(this, Node);
+                RequestStartRealVideo(this, ipc);
             }
         }
 
@@ -191,7 +191,7 @@ namespace IPCCommon
         /// </summary>
         private void pnlVideo_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!_isFullSrc
+            if (!_isFullScr
                 || CurMode != PlayerMode.RealVideo
                 || _ipc == null)
             {
@@ -926,14 +926,14 @@ namespace IPCCommon
             int left = 0;
             int top = 0;
             int right = 0;
-            int botton = 0;
+            int bottom = 0;
             // The casts truncate, so a half-unit margin is dropped. Level 12 gives left 312, not
             // 312.5.
             left = (int)(ZoomCellSize * ((size - Level) / 2));
             top = (int)(ZoomCellSize * ((size - Level) / 2));
             right = (int)(ZoomCellSize * (Level)) + left;
-            botton = (int)(ZoomCellSize * (Level)) + top;
-            return new DisplayZoomDisplay() { left = left, top = top, right = right, bottom = botton };
+            bottom = (int)(ZoomCellSize * (Level)) + top;
+            return new DisplayZoomDisplay() { left = left, top = top, right = right, bottom = bottom };
         }
 
         #endregion

@@ -350,7 +350,7 @@ namespace IPCCommon
             // longer shown, so an earlier selection survives a re-split only while it stays on screen.
             if (_cellSelected == null || _cellSelected.ID > _curWinCount - 1)
             {
-                SelecteCell(0);
+                SelectCell(0);
             }
             this.pnlVideoContainer.ResumeLayout();
         }
@@ -371,7 +371,7 @@ namespace IPCCommon
         void cell_DblClickVideo(object sender, EventArgs e)
         {
             UCVideoCell cell = (UCVideoCell)sender;
-            SelecteCell(cell);
+            SelectCell(cell);
             if (_isMaxCell)
             {
                 this.CancelMaxCell();
@@ -385,7 +385,7 @@ namespace IPCCommon
         void cell_RClickVideo(object sender, EventArgs e)
         {
             UCVideoCell cell = (UCVideoCell)sender;
-            SelecteCell(cell);
+            SelectCell(cell);
             this.menuVideo.Show(MousePosition);
 
             if (cell.IPC != null)
@@ -411,7 +411,7 @@ namespace IPCCommon
         void cell_ClickVideo(object sender, EventArgs e)
         {
             UCVideoCell cell = (UCVideoCell)sender;
-            SelecteCell(cell);
+            SelectCell(cell);
         }
 
         private void pnlVideoContainer_Resize(object sender, EventArgs e)
@@ -486,7 +486,7 @@ namespace IPCCommon
         }
 
 
-        public void SelecteCell(int index)
+        public void SelectCell(int index)
         {
             // An index outside the visible cells, or beyond the pool, is ignored without notice.
             if (index < 0 || index > _curWinCount - 1 || index > _cells.Count - 1)
@@ -494,10 +494,10 @@ namespace IPCCommon
                 return;
             }
 
-            SelecteCell(_cells[index]);
+            SelectCell(_cells[index]);
         }
 
-        public void SelecteCell(UCVideoCell cell)
+        public void SelectCell(UCVideoCell cell)
         {
             // The style is reapplied even if the cell is already selected. The event is raised
             // only when the selection actually changes.
@@ -521,9 +521,9 @@ namespace IPCCommon
         #endregion
 
         #region 全屏控制
-        public void FullSrc()
+        public void FullScr()
         {
-            // The returned form is kept so FullSrcExit can close it. The toolbar is hidden and
+            // The returned form is kept so FullScrExit can close it. The toolbar is hidden and
             // every cell is flagged as full screen, including pooled cells that are not shown.
             _frmFloat = StaticRes.UCCtrlFullScreen(this);
             _isFullScr = true;
@@ -536,11 +536,11 @@ namespace IPCCommon
 
             for (int i = 0; i < _cells.Count; i++)
             {
-                _cells[i].IsFullSrc = true;
+                _cells[i].IsFullScr = true;
             }
         }
 
-        public void FullSrcExit()
+        public void FullScrExit()
         {
             //隐藏当前窗体
             if (_frmFloat != null)
@@ -556,7 +556,7 @@ namespace IPCCommon
             this.metroToolbar1.Refresh();
             for (int i = 0; i < _cells.Count; i++)
             {
-                _cells[i].IsFullSrc = false;
+                _cells[i].IsFullScr = false;
             }
         }
         #endregion
@@ -668,11 +668,11 @@ namespace IPCCommon
         {
             if (_isFullScr)
             {
-                FullSrcExit();
+                FullScrExit();
             }
             else
             {
-                FullSrc();
+                FullScr();
             }
         }
         private void menuiClose_Click(object sender, EventArgs e)
@@ -854,11 +854,11 @@ namespace IPCCommon
         {
             if (_isFullScr)
             {
-                FullSrcExit();
+                FullScrExit();
             }
             else
             {
-                FullSrc();
+                FullScr();
             }
         }
 
@@ -942,7 +942,7 @@ namespace IPCCommon
                     {
                         this.CancelMaxCell();
                     }
-                    this.SelecteCell(cell);
+                    this.SelectCell(cell);
                     return true;
                 }
             }

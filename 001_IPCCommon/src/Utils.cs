@@ -39,12 +39,12 @@ namespace IPCCommon
                     string key = att == null ? null : att.Value;
                     if (att != null)
                     {
-                        XmlAttribute attCompary = n.Attributes["company"];
-                        if (attCompary != null)
+                        XmlAttribute attCompany = n.Attributes["company"];
+                        if (attCompany != null)
                         {
                             // Company codes 1 and 2, and any unrecognised code, map to Dahua. Only
                             // 3 maps to Uniview.
-                            switch (attCompary.Value)
+                            switch (attCompany.Value)
                             {
                                 case "1":
                                 case "2":

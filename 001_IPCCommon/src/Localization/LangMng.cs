@@ -68,7 +68,7 @@ namespace IPCCommon.Localization
             return true;
         }
 
-        public static Dictionary<string, string> GetStringResurce(string unitName)
+        public static Dictionary<string, string> GetStringResource(string unitName)
         {
             if (dictAllStr.ContainsKey(unitName))
             {
@@ -78,16 +78,16 @@ namespace IPCCommon.Localization
             return new Dictionary<string, string>();
         }
 
-        public static string GetLangFromDesc(string sLanuageDesc)
+        public static string GetLangFromDesc(string sLanguageDesc)
         {
             string lang = string.Empty;
             // Takes the last bracketed part, e.g. "English [ENG]" gives "ENG". Input without a
             // matching bracket pair returns an empty string.
-            int nleftIndex = sLanuageDesc.LastIndexOf('[');
-            int nRightIndex = sLanuageDesc.LastIndexOf(']');
+            int nleftIndex = sLanguageDesc.LastIndexOf('[');
+            int nRightIndex = sLanguageDesc.LastIndexOf(']');
             if (nleftIndex > -1 && nRightIndex > -2 && nRightIndex > nleftIndex)
             {
-                lang = sLanuageDesc.Substring(nleftIndex + 1, nRightIndex - nleftIndex - 1);
+                lang = sLanguageDesc.Substring(nleftIndex + 1, nRightIndex - nleftIndex - 1);
             }
             return lang;
         }
