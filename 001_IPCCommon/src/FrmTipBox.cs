@@ -138,12 +138,12 @@ namespace IPCCommon
         /// <summary>
         /// 显示样式常量
         /// </summary>
-        private int _effectStyle = 0x00020000;
+        private int _effectStyle = FormEffectStyle.Activate;
 
         /// <summary>
         /// 消失样式常量
         /// </summary>
-        private int _effectStyleExit = 0x00010000;
+        private int _effectStyleExit = FormEffectStyle.Hide;
 
         /// <summary>
         /// 定时器，用于满足指定的时间后自动关闭该窗体

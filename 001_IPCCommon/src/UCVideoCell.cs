@@ -663,7 +663,7 @@ namespace IPCCommon
             #region 记录操作日志
             TUserLog tUserLogModel = new TUserLog()
             {
-                LogType = 2,
+                LogType = (int)UserLogType.OpenRealVideo,
                 LogTime = System.DateTime.Now,
                 UserX = RuntimeRes.CurUser.UserName,
                 DeviceID = this._ipc.Entity.Uid

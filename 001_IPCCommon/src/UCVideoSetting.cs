@@ -520,7 +520,7 @@ namespace IPCCommon
         }
 
         /// <summary>
-        /// This only sends the request, and ret 0 means the request went out. The controls are
+        /// This only sends the request, and Succeed means the request went out. The controls are
         /// filled later, when the reply reaches Events_IPCCallback.
         /// </summary>
         private void GetDeviceConfig()
@@ -537,7 +537,7 @@ namespace IPCCommon
                 return;
             }
             var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, IPCDriver.DeviceControlType.E_DeviceControl_Code_Get_Parameter, IPCDriver.DeviceConfigType.Encoder, "");
-            if (ret == 0)
+            if (ret == ErrorCode.Succeed)
             {
                 StaticRes.PrintMsg(RuntimeRes.SelectedCell.IPC.Name, string.Format("开始获取设备参数：{0}", IPCDriver.DeviceConfigType.Encoder.ToString()), true);
             }
@@ -549,11 +549,11 @@ namespace IPCCommon
         #region 设置设备参数
         private bool SetDeviceConfig(IPCDriver.DeviceConfigType configType, string xmlConfig)
         {
-            // Returns false without logging when no camera is selected or its Status is 0.
-            if (RuntimeRes.SelectedCell == null || RuntimeRes.SelectedCell.IPC == null ||  RuntimeRes.SelectedCell.IPC.Status == 0) return false;
+            // Returns false without logging when no camera is selected or it is Offline.
+            if (RuntimeRes.SelectedCell == null || RuntimeRes.SelectedCell.IPC == null ||  RuntimeRes.SelectedCell.IPC.Status == IPCStatus.Offline) return false;
             var ret = IPCSDK.ControlDevice(RuntimeRes.SelectedCell.IPC, DeviceControlType.E_DeviceControl_Code_Set_Parameter, configType, xmlConfig);
-            // ControlDevice returns 0 on success; any other value is an error code.
-            bool bRet = (ret == 0);
+            // ControlDevice returns Succeed on success; any other value is an error code.
+            bool bRet = (ret == ErrorCode.Succeed);
             if (bRet)
             {
                 StaticRes.PrintMsg("configsettting", Localization.LangMng.StrDictPublic["msgDeviceConfigSetSuccess"] + configType.ToString(), false);
