@@ -130,14 +130,14 @@ namespace IPCCommon
             XmlSerializer serl = new XmlSerializer(obj.GetType());
             // FileMode.Create truncates an existing file. If Serialize throws, the stream is still
             // closed, leaving the file partly written but not locked.
-            Stream stream_1 = new FileStream(fileName, FileMode.Create);
+            Stream stream = new FileStream(fileName, FileMode.Create);
             try
             {
-                serl.Serialize(stream_1, obj);
+                serl.Serialize(stream, obj);
             }
             finally
             {
-                stream_1.Close();
+                stream.Close();
             }
         }
 
@@ -151,9 +151,9 @@ namespace IPCCommon
             XmlSerializer serl = new XmlSerializer(obj.GetType());
             // The stream is left positioned at its end; the caller must reset Position to 0 before
             // reading it and owns disposing it.
-            Stream stream_1 = new MemoryStream();
-            serl.Serialize(stream_1, obj);
-            return stream_1;
+            Stream stream = new MemoryStream();
+            serl.Serialize(stream, obj);
+            return stream;
         }
 
         /// <summary>
@@ -163,23 +163,20 @@ namespace IPCCommon
         /// <returns>The obj of need.</returns>
         public static T Deserialize<T>(string xmlFile) where T : class
         {
-            XmlSerializer xmlSlr = null;
-            Stream stream_1 = null;
-            T rv;
-            rv = null;
-            xmlSlr = new XmlSerializer(typeof(T));
+            T rv = null;
+            XmlSerializer xmlSlr = new XmlSerializer(typeof(T));
             // FileShare.Read lets other readers open the file at the same time but blocks writers
             // until the stream is closed.
-            stream_1 = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+            Stream stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
             // The "as" cast yields null when the root element deserializes to a different type
             // than T.
             try
             {
-                rv = xmlSlr.Deserialize(stream_1) as T;                
+                rv = xmlSlr.Deserialize(stream) as T;                
             }
             finally
             {
-                stream_1.Close();
+                stream.Close();
             }
 
             return rv;
@@ -195,15 +192,11 @@ namespace IPCCommon
             // Only the empty string is short-circuited; a null argument goes on to
             // Encoding.UTF8.GetBytes.
             if (xmlText == "") return null;
-            XmlSerializer xmlSlr = null;
-            Stream stream_1 = null;
-            T rv;
-            rv = null;
-            xmlSlr = new XmlSerializer(typeof(T));
+            XmlSerializer xmlSlr = new XmlSerializer(typeof(T));
             // The text is encoded as UTF-8 bytes, so an XML declaration naming another encoding
             // may disagree with the actual bytes.
-            stream_1 = new MemoryStream(Encoding.UTF8.GetBytes(xmlText));
-            rv = xmlSlr.Deserialize(stream_1) as T;
+            Stream stream = new MemoryStream(Encoding.UTF8.GetBytes(xmlText));
+            T rv = xmlSlr.Deserialize(stream) as T;
 
             return rv;
         }
@@ -215,13 +208,10 @@ namespace IPCCommon
         /// <returns>The stream of the xml file.</returns>
         public static Stream Deserialize2<T>(string xmlFile, T objType) where T : class
         {
-            Stream stream_1 = null;
-            // The serializer built here is never used; only the opened stream is returned and the
-            // caller must close it.
-            XmlSerializer xmlSlr = new XmlSerializer(typeof(T));
-            stream_1 = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+            // Only the opened stream is returned, and the caller must close it.
+            Stream stream = new FileStream(xmlFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 
-            return stream_1;
+            return stream;
         }
 
         /// <summary>
@@ -387,7 +377,7 @@ namespace IPCCommon
                         else worksheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Worksheets[j];
 
                         // Sized for a full chunk; on the last, shorter chunk the unused rows stay
-                        // null and are simply outside the range written at line 363.
+                        // null and are simply outside the range written below.
                         string[,] dataArray = new string[line + 1, columnNum];
                         for (int c = 0; c < columnNum; c++)
                         {
@@ -400,7 +390,7 @@ namespace IPCCommon
                         xlrange.Font.Size = 9;
 
                         // First data row of this chunk: for j = 3 it is 2 * 65535 = 131070.
-                        int intskipnum = int.Parse(((j - 1) * line).ToString());
+                        int intskipnum = (int)((j - 1) * line);
 
                         int k = 0;
                         int readnum = 0;
@@ -411,7 +401,7 @@ namespace IPCCommon
                         else
                         {
                             // For j = 2 the chunk ends before row 131070, exclusive.
-                            rowRead = int.Parse((line * j).ToString());
+                            rowRead = (int)(line * j);
                         }
 
                         for (k = intskipnum; k < rowRead; k++)
@@ -550,7 +540,7 @@ namespace IPCCommon
                         xlrange.Font.Bold = true;
                         xlrange.Font.Size = 9;
 
-                        int intskipnum = int.Parse(((j - 1) * line).ToString());
+                        int intskipnum = (int)((j - 1) * line);
 
                         int k = 0;
                         int readnum = 0;
@@ -560,7 +550,7 @@ namespace IPCCommon
                         }
                         else
                         {
-                            rowRead = int.Parse((line * j).ToString());
+                            rowRead = (int)(line * j);
                         }
 
                         for (k = intskipnum; k < rowRead; k++)

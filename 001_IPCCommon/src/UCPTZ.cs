@@ -20,20 +20,20 @@ namespace IPCCommon
             // This runs after InitializeComponent, so it overrides the FixedSingle border that the
             // designer sets.
             this.BorderStyle = BorderStyle.None;
-            btnB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_B);
-            btnIR.Image = (System.Drawing.Image)Res.GetImage(ImageName.lamp);
-            btnL.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_L);
-            btnLB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_LB);
-            btnLU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_LU);
-            btnOutput.Image = (System.Drawing.Image)Res.GetImage(ImageName.outputOff);
-            btnR.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_R);
-            btnRB.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_RB);
-            btnRU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_RU);
-            btnScrollX.Image = (System.Drawing.Image)Res.GetImage(ImageName.scrollX24);
-            btnScrollY.Image = (System.Drawing.Image)Res.GetImage(ImageName.scrollY24);
-            btnU.Image = (System.Drawing.Image)Res.GetImage(ImageName.dir_U);
-            btnZoomIn.Image = (System.Drawing.Image)Res.GetImage(ImageName.zoomIn);
-            btnZoomOut.Image = (System.Drawing.Image)Res.GetImage(ImageName.zoomOut);
+            btnB.Image = Res.GetImage(ImageName.dir_B);
+            btnIR.Image = Res.GetImage(ImageName.lamp);
+            btnL.Image = Res.GetImage(ImageName.dir_L);
+            btnLB.Image = Res.GetImage(ImageName.dir_LB);
+            btnLU.Image = Res.GetImage(ImageName.dir_LU);
+            btnOutput.Image = Res.GetImage(ImageName.outputOff);
+            btnR.Image = Res.GetImage(ImageName.dir_R);
+            btnRB.Image = Res.GetImage(ImageName.dir_RB);
+            btnRU.Image = Res.GetImage(ImageName.dir_RU);
+            btnScrollX.Image = Res.GetImage(ImageName.scrollX24);
+            btnScrollY.Image = Res.GetImage(ImageName.scrollY24);
+            btnU.Image = Res.GetImage(ImageName.dir_U);
+            btnZoomIn.Image = Res.GetImage(ImageName.zoomIn);
+            btnZoomOut.Image = Res.GetImage(ImageName.zoomOut);
         }
 
         private IPC _ipc;

@@ -903,7 +903,7 @@ namespace IPCCommon
                     break;
                 default:
                     DisplayZoomDisplayX = new DisplayZoomDisplay();
-                    DisplayZoomDisplayX.bottom = 0;
+                    DisplayZoomDisplayX.top = 0;
                     DisplayZoomDisplayX.left = 0;
                     DisplayZoomDisplayX.right = 1000;
                     DisplayZoomDisplayX.bottom = 1000;

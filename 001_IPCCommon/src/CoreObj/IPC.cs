@@ -120,7 +120,6 @@ namespace IPCCommon.CoreObj
 					this._playing = value;
 					Events.OnIPCPlayingChanged(this);
 				}
-				this._playing = value;
 			}
 		}
 
@@ -142,7 +141,6 @@ namespace IPCCommon.CoreObj
 					// playing events pass only the camera.
 					Events.OnIPCRecordingChanged(this, null);
 				}
-				this._recording = value;
 			}
 		}
 
@@ -162,7 +160,6 @@ namespace IPCCommon.CoreObj
 					this._status = value;
 					Events.OnIPCStatusChanged(this, null);
 				}
-				this._status = value;
 			}
 		}
 
@@ -182,7 +179,6 @@ namespace IPCCommon.CoreObj
 					this._talking = value;
 					Events.OnIPCTalkingChanged(this, null);
 				}
-				this._talking = value;
 			}
 		}
 
