@@ -296,7 +296,7 @@ namespace IPCReports
             this.Controls.Add(this.lvLog);
             this.Name = "UCUserLogReport";
             this.Size = new System.Drawing.Size(802, 442);
-            this.Load += new System.EventHandler(this.UCLogReport_Load);
+            this.Load += new System.EventHandler(this.UCUserLogReport_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dateTimeInputEnd)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dateTimeInputBegin)).EndInit();
             this.ResumeLayout(false);

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Raltebex.DBInterface;
 using IPCCommon;
-using IPCMng = IPCCommon.IPCMng;
-using StaticRes = IPCCommon.StaticRes;
 
 namespace IPCReports
 {
@@ -59,10 +57,8 @@ namespace IPCReports
                 return;
             }
             lvLog.Items.Clear();
-            DateTime dt = dateTimeInputBegin.Value;
-            string DTBeginText = dt.ToString("yyyy-MM-dd HH:mm:ss");
-            dt = dateTimeInputEnd.Value;
-            string DTEndText = dt.ToString("yyyy-MM-dd HH:mm:ss");
+            string DTBeginText = dateTimeInputBegin.Value.ToString("yyyy-MM-dd HH:mm:ss");
+            string DTEndText = dateTimeInputEnd.Value.ToString("yyyy-MM-dd HH:mm:ss");
             string strSql = null;
             if (cbLogType.SelectedIndex == 0)
             {
@@ -91,12 +87,10 @@ namespace IPCReports
                 ListViewItem item = new ListViewItem(entity.UserX);
                 item.SubItems.Add(entity.LogTime.ToString("yyyy-MM-dd HH:mm:ss"));
                 item.SubItems.Add(IPCCommon.Localization.LangMng.StrDictLogType[((UserLogType)entity.LogType).ToString()]);
-                {
-                    IPCCommon.CoreObj.IPC ipc = IPCMng.GetIPC(entity.DeviceID);
-                    // A device no longer known to IPCMng still shows its raw DeviceID instead of a
-                    // blank cell.
-                    item.SubItems.Add(ipc == null ? entity.DeviceID : ipc.Entity.Namex);
-                }
+                IPCCommon.CoreObj.IPC ipc = IPCMng.GetIPC(entity.DeviceID);
+                // A device no longer known to IPCMng still shows its raw DeviceID instead of a
+                // blank cell.
+                item.SubItems.Add(ipc == null ? entity.DeviceID : ipc.Entity.Namex);
                 item.SubItems.Add(entity.Description);
                 item.Tag = entity;
                 lvLog.Items.Add(item);
@@ -115,7 +109,7 @@ namespace IPCReports
             return result;
         }
 
-        private void UCLogReport_Load(object sender, EventArgs e)
+        private void UCUserLogReport_Load(object sender, EventArgs e)
         {
         }
 
