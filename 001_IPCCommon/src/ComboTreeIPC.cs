@@ -168,7 +168,6 @@ namespace IPCCommon
         private Node CreateGroupNode(IPCGroup tIPCGroup)
         {
             MyNode groupNode = new MyNode();
-            groupNode.Text = tIPCGroup.Entity.Namex;
             groupNode.Tag = tIPCGroup;
             groupNode.NodeType = NodeType.IPCGroup;
             groupNode.Image = Resources.folder;

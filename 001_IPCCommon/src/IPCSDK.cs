@@ -660,7 +660,7 @@ namespace IPCCommon
             // Times are sent as text in 24-hour format, for example 2020-01-02 13:04:05. The
             // DateTime Kind is ignored, so no time-zone conversion takes place.
             cfg.start = begin.ToString("yyyy-MM-dd HH:mm:ss");
-            cfg.stop = end.ToString("yyyy-MM-dd HH:mm:ss"); ;
+            cfg.stop = end.ToString("yyyy-MM-dd HH:mm:ss");
             // Type 0 and channel 0 are fixed, so callers cannot narrow the search by record type
             // or channel.
             cfg.type = 0;
@@ -685,10 +685,9 @@ namespace IPCCommon
         {
             IPCDriver.Xml.XmlSearchDevice para = new XmlSearchDevice();
 
-            ErrorCode rt = ErrorCode.Unknown;
             // This uses an empty search config and always goes to DevSDK. Results arrive through
             // DeviceSearchResultCallbackEvent rather than the return value.
-            rt = DevSDK.SearchDevice(para);
+            ErrorCode rt = DevSDK.SearchDevice(para);
             return rt;
         }
 
